@@ -2,10 +2,8 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using DataProvider;
-using DataProvider.Setting;
 using DataProvider.Entity;
 using Interface;
-using Util.ExceptionProvider;
 
 namespace Components.Business
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DataProvider.Entity;
-using DataProvider.Column;
 using Interface;
 using Components.Public;
 using System.Data.OracleClient;

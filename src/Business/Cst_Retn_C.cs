@@ -2,7 +2,6 @@ using System;
 using Interface;
 using Components.Public;
 using DataProvider.Entity;
-using DataProvider.Column;
 
 namespace Components.Business
 {

@@ -1,5 +1,4 @@
 using System;
-using DataProvider.Column;
 using DataProvider.Entity;
 using Components.Business;
 using Interface;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Interface;
 using Components.Public;
 using DataProvider.Entity;
-using DataProvider.Column;
 using System.Windows.Forms;
 
 namespace Components.Business

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using DataProvider.Entity;
-using DataProvider.SqlHelper;
 using Interface;
 using Components.Dictionary;
 using Components.Public;

@@ -1,6 +1,5 @@
 using System.Data;
 using DataProvider.Entity;
-using DataProvider.SqlHelper;
 using Interface;
 using Components.Dictionary;
 using Components.Public;

@@ -6,7 +6,6 @@ using System.Data.OracleClient;
 
 using DataProvider;
 using DataProvider.Entity;
-using DataProvider.Oracle;
 using Interface;
 
 namespace Components.Dictionary

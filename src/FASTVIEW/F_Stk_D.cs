@@ -7,7 +7,6 @@ using DataProvider;
 using DataProvider.Entity;
 
 using Components.Public;
-using Components.Public.View;
 
 namespace Components.FASTVIEW
 {

@@ -7,7 +7,7 @@ namespace Components.Public
 	public struct ReverserInfo//struct
 	{
 		public enum Target{	CUSTOMER, FORM, FIELD, SERVER	}
-		public enum Direction{ ASC, DESC}
+		public enum Direction{ ASC, DESC, none}
 		public string name;
 		public ReverserInfo.Direction direction;
 		public ReverserInfo.Target target;

@@ -53,15 +53,15 @@ namespace Components.Public
         #region 인터페이스
         /// <summary>
         /// Reads the public instance property info.name from both items by reflection on every
-        /// call. A missing property throws. Any direction other than none swaps the operands, which
-        /// reverses the order. For example, comparing "A" with "b" gives a negative result normally
-        /// and a positive one when swapped.
+        /// call. A missing property throws. DESC swaps the operands, which reverses the order. For
+        /// example, comparing "A" with "b" gives a negative result normally and a positive one when
+        /// swapped.
         /// </summary>
         int IComparer<T>.Compare(T t1, T t2)
         {
             object s = type.InvokeMember(info.name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, t1, null);
             object s2 = type.InvokeMember(info.name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, t2, null);
-            if (info.direction != ReverserInfo.Direction.none) Swap(ref s, ref s2);
+            if (info.direction == ReverserInfo.Direction.DESC) Swap(ref s, ref s2);
             // Strings compare ignoring case under the current culture. Other values must implement
             // IComparable, and null sorts before any value.
             IComparer comparer = new CaseInsensitiveComparer();
