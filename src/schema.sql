@@ -1,0 +1,1342 @@
+-- The project's database: tables, views and database functions that src/ reads and writes, in
+-- MariaDB's Oracle mode (stubs/database.sh loads it after stubs/oracle.sql).
+set sql_mode = 'ORACLE,EMPTY_STRING_IS_NULL';
+
+delimiter //
+-- The current date and time of the database server.
+create or replace function kimdate return date
+as begin return sysdate(); end //
+
+-- One-way hash of a password; users.password holds its result.
+create or replace function sf_set_password(p_password varchar2) return varchar2 deterministic
+as begin return sha2(concat('components:', p_password), 256); end //
+
+-- The next document number for a code: the code, the date and a counter that never repeats.
+create or replace function sf_water_no(p_code varchar2) return varchar2
+as
+  n number(10);
+begin
+  insert into water_no(code, last_no) values(p_code, 1) on duplicate key update last_no = last_no + 1;
+  select last_no into n from water_no where code = p_code;
+  return p_code || to_char(sysdate(), 'yyyymmdd') || lpad(n, 4, '0');
+end //
+delimiter ;
+
+create table water_no (
+  code varchar2(50) primary key,
+  last_no number(10)
+);
+create table acc_kind_1 (
+  acc_kind_1_name varchar2(200),
+  acc_kind_1_no varchar2(200),
+  edit_date date,
+  edit_emp varchar2(200),
+  primary key (acc_kind_1_no)
+);
+create table acc_kind_2 (
+  acc_kind_1_no varchar2(200),
+  acc_kind_2_name varchar2(200),
+  acc_kind_2_no varchar2(200),
+  edit_date date,
+  edit_emp varchar2(200),
+  primary key (acc_kind_2_no)
+);
+create table acc_kind_3 (
+  acc_kind_1_no varchar2(200),
+  acc_kind_2_no varchar2(200),
+  acc_kind_3_name varchar2(200),
+  acc_kind_3_no varchar2(200),
+  edit_date date,
+  edit_emp varchar2(200),
+  primary key (acc_kind_3_no)
+);
+create table billno_m (
+  edit_date date,
+  edit_emp varchar2(200),
+  no varchar2(200),
+  order_no varchar2(200),
+  order_type varchar2(200),
+  primary key (no)
+);
+create table branch (
+  abbr_code varchar2(200),
+  abbr_name varchar2(200),
+  branch_no varchar2(200),
+  copabbr varchar2(200),
+  copaddr varchar2(200),
+  copaddr_e varchar2(200),
+  copfax varchar2(200),
+  copnm varchar2(200),
+  copnm_e varchar2(200),
+  coptel varchar2(200),
+  coptel_e varchar2(200),
+  copzip varchar2(200),
+  db_link varchar2(200),
+  db_name varchar2(200),
+  db_tns varchar2(200),
+  db_usrid varchar2(200),
+  export varchar2(200),
+  ftp_dir varchar2(200),
+  ftp_ip varchar2(200),
+  "package" varchar2(200),
+  process varchar2(200),
+  produce varchar2(200),
+  purchase varchar2(200),
+  qc varchar2(200),
+  sale_fax varchar2(200),
+  sale_rate number(18,4),
+  stk_fax varchar2(200),
+  system_version varchar2(200),
+  trade_fax varchar2(200),
+  transport varchar2(200),
+  version varchar2(200),
+  primary key (branch_no)
+);
+create table branch_dlvaddr (
+  branch_no varchar2(200),
+  copaddr varchar2(200),
+  copfax varchar2(200),
+  coptel varchar2(200),
+  copzip varchar2(200),
+  kind_no varchar2(200)
+);
+create table car_mast (
+  car_name varchar2(200),
+  deli_kind varchar2(200),
+  fee_kind varchar2(200),
+  limit_weight number(18,4),
+  remark varchar2(200),
+  primary key (car_name)
+);
+create table chk_c (
+  chk_date number(18,4),
+  chk_no varchar2(200),
+  process varchar2(200)
+);
+create table chk_d (
+  chk_cost number(18,4),
+  chk_no varchar2(200),
+  chk_qty number(18,4),
+  err_amount number(18,4),
+  err_qty number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  reason varchar2(200),
+  stk_qty number(18,4),
+  store_no varchar2(200)
+);
+create table chk_m (
+  approve_date date,
+  approve_emp varchar2(200),
+  chk_date date,
+  chk_emp varchar2(200),
+  chk_no varchar2(200),
+  confirm_mark varchar2(200),
+  edit_date date,
+  edit_emp varchar2(200),
+  remarks varchar2(200)
+);
+create table cst_loca (
+  edit_date date,
+  edit_emp varchar2(200),
+  loca_name varchar2(200),
+  loca_no varchar2(200),
+  primary key (loca_no)
+);
+create table cst_mast (
+  acco_no varchar2(200),
+  allow varchar2(200),
+  bank varchar2(200),
+  basic_data varchar2(200),
+  boss varchar2(200),
+  boss_ext varchar2(200),
+  boss_mobie varchar2(200),
+  class varchar2(200),
+  contact_ext1 varchar2(200),
+  contact_man1 varchar2(200),
+  contact_mobie1 varchar2(200),
+  credit number(18,4),
+  cst_abbr varchar2(200),
+  cst_addr_1 varchar2(200),
+  cst_addr_2 varchar2(200),
+  cst_lname varchar2(200),
+  cst_name varchar2(200),
+  cst_no varchar2(200),
+  cst_rebate number(18,4),
+  currency date,
+  dlv_days number(18,4),
+  edit_date date,
+  edit_emp varchar2(200),
+  fax_no varchar2(200),
+  first_dlv_date date,
+  group_name varchar2(200),
+  loca_no varchar2(200),
+  rcv_days number(18,4),
+  rcv_term varchar2(200),
+  remark varchar2(200),
+  reserve_days varchar2(200),
+  sales_emp varchar2(200),
+  stop varchar2(200),
+  tax_addr varchar2(200),
+  tax_data varchar2(200),
+  tax_id varchar2(200),
+  tax_name varchar2(200),
+  tax_tel varchar2(200),
+  tel_no1 varchar2(200),
+  type_no varchar2(200),
+  zip_code number(18,4),
+  primary key (cst_no)
+);
+create table cst_mast_d (
+  cst_no varchar2(200),
+  dlv_addr varchar2(200)
+);
+create table cst_part (
+  cst_no varchar2(200),
+  edit_date date,
+  edit_emp varchar2(200),
+  fin_no varchar2(200),
+  part_name varchar2(200),
+  part_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200)
+);
+create table cst_part_tmp (
+  cst_no varchar2(200),
+  cst_part_ntfc varchar2(200),
+  fin_no varchar2(200),
+  part_name varchar2(200),
+  part_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  rn varchar2(200)
+);
+create table cst_quote_d (
+  exp_date date,
+  exp_price number(18,4),
+  fin_no varchar2(200),
+  order_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  pdc_name varchar2(200),
+  pdc_no varchar2(200),
+  pdcinfo_name varchar2(200),
+  process_days number(18,4),
+  process_price number(18,4),
+  process_qty number(18,4),
+  quote_no varchar2(200),
+  quote_price number(18,4),
+  quote_qty number(18,4),
+  r_pdc_1000_wt number(18,4),
+  sale_days number(18,4),
+  sheet_no varchar2(200),
+  status varchar2(200),
+  ven_no varchar2(200)
+);
+create table cst_quote_m (
+  approve_comment varchar2(200),
+  approve_date date,
+  approve_emp varchar2(200),
+  branch_no varchar2(200),
+  confirm_mark varchar2(200),
+  cst_contact varchar2(200),
+  cst_fax varchar2(200),
+  cst_no varchar2(200),
+  cst_tel varchar2(200),
+  inquery_count number(18,4),
+  inquery_valid_days number(18,4),
+  process_comment varchar2(200),
+  process_date date,
+  process_emp varchar2(200),
+  quote_comment varchar2(200),
+  quote_count number(18,4),
+  quote_date date,
+  quote_emp varchar2(200),
+  quote_kind varchar2(200),
+  quote_no varchar2(200),
+  quote_valid_days number(18,4),
+  remarks varchar2(200),
+  req_date date,
+  req_emp varchar2(200),
+  sales_emp varchar2(200)
+);
+create table cst_retn_c (
+  process varchar2(200),
+  retn_date date,
+  retn_no varchar2(200)
+);
+create table cst_retn_d (
+  acc_kind_no varchar2(200),
+  amount number(18,4),
+  cost number(18,4),
+  cost_amt number(18,4),
+  dlv_no varchar2(200),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4),
+  retn_no varchar2(200),
+  store_no varchar2(200)
+);
+create table cst_retn_m (
+  confirm_mark varchar2(200),
+  cst_no varchar2(200),
+  discard varchar2(200),
+  dlv_date date,
+  dlv_no varchar2(200),
+  invoice_date date,
+  invoice_no varchar2(200),
+  remarks varchar2(200),
+  req_no varchar2(200),
+  retn_date date,
+  retn_emp varchar2(200),
+  retn_no varchar2(200),
+  voucher_date date,
+  voucher_no varchar2(200)
+);
+create table cst_type (
+  edit_date date,
+  edit_emp varchar2(200),
+  type_name varchar2(200),
+  type_no varchar2(200),
+  primary key (type_no)
+);
+create table cust_account_a (
+  adj_date date,
+  amount number(18,4),
+  checkout_date date,
+  confirm_mark varchar2(200),
+  cst_no varchar2(200),
+  discard varchar2(200),
+  dlv_date date,
+  dlv_no varchar2(200),
+  retn_date date,
+  retn_no varchar2(200),
+  sheet_no varchar2(200)
+);
+create table cust_account_d (
+  account_state varchar2(200),
+  amount number(18,4),
+  check_mark varchar2(200),
+  cst_no varchar2(200),
+  date_time date,
+  edit_emp varchar2(200),
+  fee_mark varchar2(200),
+  income_mark varchar2(200),
+  ord_date date,
+  pay_date date,
+  sheet_no varchar2(200),
+  sum_mark varchar2(200)
+);
+create table cust_account_h (
+  cst_no varchar2(200),
+  curr_adjust number(18,4),
+  curr_income number(18,4),
+  curr_occur number(18,4),
+  curr_total number(18,4),
+  last_total number(18,4),
+  "year_month" varchar2(200)
+);
+create table cust_account_s (
+  borrow number(18,4),
+  check_out number(18,4),
+  cst_no varchar2(200),
+  edit_date date,
+  edit_emp varchar2(200),
+  income number(18,4),
+  init_date date,
+  invoice_init number(18,4),
+  nocheck_out number(18,4),
+  ready_init varchar2(200),
+  receivable number(18,4),
+  "return" number(18,4),
+  start_date date,
+  start_receivable number(18,4),
+  sys_adj number(18,4),
+  sys_init number(18,4),
+  total number(18,4)
+);
+create table cust_invoice (
+  amount number(18,4),
+  cst_no varchar2(200),
+  invoice_date date,
+  invoice_mark varchar2(200),
+  invoice_no varchar2(200),
+  over_mark varchar2(200),
+  sheet_no varchar2(200),
+  voucher_date date,
+  voucher_no varchar2(200)
+);
+create table deli_method (
+  method_name varchar2(200),
+  method_no varchar2(200),
+  primary key (method_no)
+);
+create table department (
+  deptname varchar2(200),
+  deptno varchar2(200),
+  primary key (deptno)
+);
+create table dept_section (
+  deptno varchar2(200),
+  sectname varchar2(200),
+  sectno varchar2(200)
+);
+create table employee (
+  boss varchar2(200),
+  deptno varchar2(200),
+  empnm varchar2(200),
+  empno varchar2(200),
+  sectno varchar2(200),
+  stpdt date,
+  teamno varchar2(200),
+  primary key (empno)
+);
+create table eom_stk (
+  amount number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4)
+);
+create table fin_mast (
+  edit_date date,
+  edit_emp varchar2(200),
+  fin_id varchar2(200),
+  fin_name_c varchar2(200),
+  fin_name_e varchar2(200),
+  fin_no varchar2(200),
+  primary key (fin_no)
+);
+create table fin_out_fee (
+  amount number(18,4),
+  car_name varchar2(200),
+  car_no varchar2(200),
+  cost_amt number(18,4),
+  cst_no varchar2(200),
+  deli_fee varchar2(200),
+  jin_li number(18,4),
+  mao_li number(18,4),
+  pay_date date,
+  sheet_no varchar2(200)
+);
+create table fin_stk_d (
+  amount number(18,4),
+  cost number(18,4),
+  cost_amt number(18,4),
+  dlv_no varchar2(200),
+  fin_no varchar2(200),
+  kind_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4),
+  retn_qty number(18,4),
+  sale_cost number(18,4)
+);
+create table fin_stk_y (
+  amount number(18,4),
+  cost number(18,4),
+  cost_amt number(18,4),
+  dlv_no varchar2(200),
+  fin_no varchar2(200),
+  invo2 varchar2(200),
+  invoice_code varchar2(200),
+  invoice_no varchar2(200),
+  kind_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4),
+  retn_qty number(18,4),
+  sale_cost number(18,4)
+);
+create table in_pro_c (
+  in_date date,
+  in_no varchar2(200),
+  process varchar2(200)
+);
+create table in_pro_d (
+  amount number(18,4),
+  cost_amt number(18,4),
+  fin_no varchar2(200),
+  in_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  qty number(18,4),
+  store_no varchar2(200),
+  weight number(18,4)
+);
+create table in_pro_m (
+  confirm_mark varchar2(200),
+  dlv_no varchar2(200),
+  in_date date,
+  in_no varchar2(200),
+  invoice_no varchar2(200),
+  remark varchar2(200),
+  ven_dlv_no varchar2(200),
+  ven_no varchar2(200),
+  voucher_no varchar2(200)
+);
+create table in_stk_c (
+  in_date date,
+  in_no varchar2(200),
+  process varchar2(200)
+);
+create table in_stk_d (
+  amount number(18,4),
+  dlv_no varchar2(200),
+  fin_no varchar2(200),
+  in_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4),
+  retn_qty number(18,4),
+  stockup_qty number(18,4),
+  store_no varchar2(200)
+);
+create table in_stk_m (
+  confirm_mark varchar2(200),
+  dlv_date date,
+  dlv_no varchar2(200),
+  fin_no varchar2(200),
+  in_date date,
+  in_no varchar2(200),
+  pay_date date,
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  pur_no varchar2(200),
+  qty number(18,4),
+  remark varchar2(200),
+  ven_dlv_no varchar2(200),
+  ven_no varchar2(200),
+  voucher_no varchar2(200)
+);
+create table infotable (
+  confirm_mark varchar2(200),
+  content varchar2(200),
+  receive_date date,
+  receive_emp varchar2(200),
+  send_date date,
+  send_emp varchar2(200),
+  sheet_kind varchar2(200),
+  sheet_no varchar2(200)
+);
+create table job (
+  jobname varchar2(200),
+  jobno varchar2(200),
+  primary key (jobno)
+);
+create table job_power (
+  jobno varchar2(200),
+  prog_power varchar2(200)
+);
+create table loc_orde_d (
+  cost number(18,4),
+  dlvd_mark varchar2(200),
+  dlvd_qty number(18,4),
+  fin_no varchar2(200),
+  kind_no varchar2(200),
+  move_date date,
+  move_qty number(18,4),
+  move_stock varchar2(200),
+  order_no varchar2(200),
+  order_qty number(18,4),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  pdc_dlv_date date,
+  pdc_no varchar2(200),
+  price number(18,4),
+  process_qty number(18,4),
+  produce_qty number(18,4),
+  purchase_qty number(18,4),
+  quote_no varchar2(200),
+  r_pdc_1000_kg number(18,4),
+  remarks varchar2(200),
+  retn_qty number(18,4),
+  rsv_date date,
+  rsv_qty number(18,4),
+  sale_cost number(18,4),
+  stockup_qty number(18,4)
+);
+create table loc_orde_m (
+  audit_user varchar2(200),
+  confirm_mark varchar2(200),
+  cst_no varchar2(200),
+  cst_order_no varchar2(200),
+  deli_fee varchar2(200),
+  deli_method varchar2(200),
+  destination varchar2(200),
+  dlv_date date,
+  dlv_days number(18,4),
+  edit_date date,
+  edit_emp varchar2(200),
+  ord_date date,
+  order_no varchar2(200),
+  pass_credit varchar2(200),
+  pay_days number(18,4),
+  pay_ways varchar2(200),
+  reason varchar2(200),
+  remark varchar2(200)
+);
+create table mart_discount (
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  sale_rate number(18,4)
+);
+create table menu_button (
+  button_name varchar2(200),
+  prog_power varchar2(200)
+);
+create table menu_prog (
+  menu_layer varchar2(200),
+  menu_name varchar2(200),
+  prog_kind varchar2(200),
+  prog_name varchar2(200),
+  prog_power varchar2(200),
+  prog_version varchar2(200)
+);
+create table out_gift_c (
+  dlv_date date,
+  dlv_no varchar2(200),
+  process varchar2(200)
+);
+create table out_gift_d (
+  cost number(18,4),
+  cst_amt number(18,4),
+  dlv_no varchar2(200),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  qty number(18,4),
+  store_no varchar2(200)
+);
+create table out_gift_m (
+  confirm_mark varchar2(200),
+  dlv_date date,
+  dlv_no varchar2(200),
+  emp_no varchar2(200),
+  req_label varchar2(200),
+  req_name varchar2(200),
+  req_no varchar2(200)
+);
+create table out_pro_c (
+  dlv_date date,
+  dlv_no varchar2(200),
+  process varchar2(200)
+);
+create table out_pro_d (
+  cost number(18,4),
+  dlv_no varchar2(200),
+  dlvd_mark varchar2(200),
+  dlvd_qty number(18,4),
+  fin_no varchar2(200),
+  in_qty number(18,4),
+  over_mark varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  pro_no varchar2(200),
+  recv_qty number(18,4),
+  retn_qty number(18,4),
+  store_no varchar2(200)
+);
+create table out_pro_m (
+  confirm_mark varchar2(200),
+  destination varchar2(200),
+  dlv_date date,
+  dlv_no varchar2(200),
+  pro_no varchar2(200),
+  remarks varchar2(200),
+  ven_no varchar2(200)
+);
+create table out_stk_c (
+  dlv_date date,
+  dlv_no varchar2(200),
+  process varchar2(200)
+);
+create table out_stk_d (
+  amount number(18,4),
+  cost number(18,4),
+  cost_amt number(18,4),
+  dlv_no varchar2(200),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4),
+  retn_qty number(18,4),
+  sale_cost number(18,4),
+  store_no varchar2(200)
+);
+create table out_stk_m (
+  bonus_date date,
+  checkout_date date,
+  confirm_mark varchar2(200),
+  cst_no varchar2(200),
+  destination varchar2(200),
+  discard varchar2(200),
+  dlv_date date,
+  dlv_no varchar2(200),
+  invoice_date date,
+  invoice_no varchar2(200),
+  order_no varchar2(200),
+  outstk_site varchar2(200),
+  remarks varchar2(200),
+  req_no varchar2(200),
+  voucher_date date,
+  voucher_no varchar2(200)
+);
+create table pdc_info (
+  acc_kind_no varchar2(200),
+  barcode varchar2(200),
+  box_per_keg number(18,4),
+  buy_price number(18,4),
+  edit_date date,
+  edit_emp varchar2(200),
+  fin_no varchar2(200),
+  mart_rebate number(18,4),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  pdc_part_no varchar2(200),
+  pro_loss_rate number(18,4),
+  procode varchar2(200),
+  qty_per_box number(18,4),
+  qty_per_wrap number(18,4),
+  quote_price number(18,4),
+  r_pdc_1000_wt number(18,4),
+  safe_qty number(18,4),
+  sale_qty number(18,4),
+  sale_unit varchar2(200),
+  stop_yn varchar2(200),
+  unit varchar2(200),
+  warp_down number(18,4),
+  warp_up number(18,4)
+);
+create table pdc_kind (
+  edit_date date,
+  edit_emp varchar2(200),
+  head_code varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_code varchar2(200),
+  pdc_name_c varchar2(200),
+  pdc_name_e varchar2(200),
+  pdc_name_g varchar2(200),
+  pdc_name_iso varchar2(200),
+  primary key (pdc_1)
+);
+create table pdc_process (
+  new_fin_no varchar2(200),
+  old_fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200)
+);
+create table pdc_size (
+  edit_date date,
+  edit_emp varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  pdc_size varchar2(200),
+  pdc_size_e varchar2(200)
+);
+create table pro_retn_c (
+  process varchar2(200),
+  retn_date date,
+  retn_no varchar2(200)
+);
+create table pro_retn_d (
+  cost_amt number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  qty number(18,4),
+  retn_no varchar2(200),
+  store_no varchar2(200)
+);
+create table pro_retn_m (
+  confirm_mark varchar2(200),
+  dlv_no varchar2(200),
+  remarks varchar2(200),
+  retn_date date,
+  retn_no varchar2(200),
+  ven_no varchar2(200)
+);
+create table process_d (
+  dlvd_mark varchar2(200),
+  dlvd_qty number(18,4),
+  dlvd_remark varchar2(200),
+  kind_no varchar2(200),
+  new_fin_no varchar2(200),
+  new_pdc_3 varchar2(200),
+  old_fin_no varchar2(200),
+  old_pdc_3 varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  price_kind varchar2(200),
+  pro_no varchar2(200),
+  pro_qty number(18,4),
+  r_pdc_1000_kg number(18,4),
+  stockup_qty number(18,4)
+);
+create table process_m (
+  approve_emp varchar2(200),
+  confirm_mark varchar2(200),
+  dlvd_addr varchar2(200),
+  edit_date date,
+  edit_emp varchar2(200),
+  pro_date date,
+  pro_emp varchar2(200),
+  pro_no varchar2(200),
+  remarks varchar2(200),
+  retn_addr varchar2(200),
+  retn_date date,
+  ven_no varchar2(200)
+);
+create table purchase_d (
+  fin_no varchar2(200),
+  in_qty number(18,4),
+  kind_no varchar2(200),
+  over_mark varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  pdc_dlv_date date,
+  price number(18,4),
+  pur_no varchar2(200),
+  pur_qty number(18,4),
+  r_pdc_1000_kg number(18,4),
+  recv_qty number(18,4),
+  retn_qty number(18,4)
+);
+create table purchase_m (
+  approve_emp varchar2(200),
+  confirm_mark varchar2(200),
+  curr_no varchar2(200),
+  deli_fee varchar2(200),
+  deli_method varchar2(200),
+  dlv_addr varchar2(200),
+  dlv_date date,
+  edit_date date,
+  edit_emp varchar2(200),
+  pay_ways varchar2(200),
+  pur_date date,
+  pur_emp varchar2(200),
+  pur_no varchar2(200),
+  remark varchar2(200),
+  ven_no varchar2(200)
+);
+create table req_cret_d (
+  amount number(18,4),
+  app_qty number(18,4),
+  chk_qty number(18,4),
+  cost number(18,4),
+  cost_amt number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  req_no varchar2(200),
+  req_qty number(18,4)
+);
+create table req_cret_m (
+  approve_comment varchar2(200),
+  approve_date date,
+  approve_emp varchar2(200),
+  check_comment varchar2(200),
+  check_date date,
+  check_emp varchar2(200),
+  confirm_mark varchar2(200),
+  dlv_no varchar2(200),
+  process_comment varchar2(200),
+  process_date date,
+  process_emp varchar2(200),
+  qa_comment varchar2(200),
+  qa_date date,
+  qa_emp varchar2(200),
+  reason varchar2(200),
+  req_date date,
+  req_emp varchar2(200),
+  req_no varchar2(200),
+  req_qa_no varchar2(200),
+  retn_type varchar2(200)
+);
+create table req_gift_d (
+  amount number(18,4),
+  app_qty number(18,4),
+  chk_qty number(18,4),
+  cost number(18,4),
+  fin_no varchar2(200),
+  kind_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  req_no varchar2(200),
+  req_qty number(18,4)
+);
+create table req_gift_m (
+  approve_date date,
+  approve_emp varchar2(200),
+  check_date date,
+  check_emp varchar2(200),
+  confirm_mark varchar2(200),
+  consign_branch varchar2(200),
+  contact_man varchar2(200),
+  contact_tel varchar2(200),
+  deli_fee varchar2(200),
+  deli_method varchar2(200),
+  destination varchar2(200),
+  edit_date date,
+  edit_emp varchar2(200),
+  output_branch varchar2(200),
+  remark varchar2(200),
+  req_branch varchar2(200),
+  req_date date,
+  req_emp varchar2(200),
+  req_label varchar2(200),
+  req_name varchar2(200),
+  req_no varchar2(200)
+);
+create table sale_area (
+  area_name varchar2(200),
+  area_no varchar2(200),
+  dept_no varchar2(200)
+);
+create table sale_dept (
+  area_no varchar2(200),
+  dept_name varchar2(200),
+  dept_no varchar2(200),
+  team_no varchar2(200)
+);
+create table sale_plan (
+  aim_amount number(18,4),
+  area_no varchar2(200),
+  dept_no varchar2(200),
+  mm varchar2(200),
+  team_no varchar2(200),
+  user_no varchar2(200),
+  yy varchar2(200)
+);
+create table sale_team (
+  area_no varchar2(200),
+  branch_no varchar2(200),
+  exp_datu varchar2(200),
+  team_name varchar2(200),
+  team_no varchar2(200)
+);
+create table sale_user (
+  team_no varchar2(200),
+  user_no varchar2(200)
+);
+create table section (
+  sectname varchar2(200),
+  sectno varchar2(200)
+);
+create table stk_d (
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  qty number(18,4),
+  store_no varchar2(200)
+);
+create table stk_down_d (
+  cost number(18,4),
+  down_no varchar2(200),
+  down_qty number(18,4),
+  fin_no varchar2(200),
+  nogood_qty number(18,4),
+  pack_remark varchar2(200),
+  pass_qty number(18,4),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  prepare_qty number(18,4),
+  price number(18,4),
+  req_qty number(18,4),
+  status varchar2(200)
+);
+create table stk_down_m (
+  down_date date,
+  down_no varchar2(200),
+  req_no varchar2(200)
+);
+create table stk_down_s (
+  down_no varchar2(200),
+  down_qty number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  prepare_qty number(18,4),
+  store_no varchar2(200)
+);
+create table stk_io (
+  amount number(18,4),
+  code varchar2(200),
+  cost number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  qty number(18,4),
+  sheet_no varchar2(200),
+  yy varchar2(200)
+);
+create table stk_job_d (
+  cost number(18,4),
+  fin_no varchar2(200),
+  job_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4),
+  status varchar2(200),
+  weight number(18,4)
+);
+create table stk_job_m (
+  dlv_no varchar2(200),
+  job_date date,
+  job_emp varchar2(200),
+  job_no varchar2(200),
+  remark varchar2(200),
+  sheet_emp varchar2(200),
+  sheet_kind varchar2(200),
+  sheet_no varchar2(200)
+);
+create table stk_m (
+  amount number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4)
+);
+create table stk_req_d (
+  cost number(18,4),
+  fin_no varchar2(200),
+  pack_remark varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  prepare_qty number(18,4),
+  price number(18,4),
+  req_no varchar2(200),
+  req_qty number(18,4),
+  status varchar2(200)
+);
+create table stk_req_m (
+  deli_date date,
+  deli_fee varchar2(200),
+  deli_method varchar2(200),
+  dest_addr varchar2(200),
+  dest_contact varchar2(200),
+  dest_name varchar2(200),
+  dest_tel varchar2(200),
+  down_remark varchar2(200),
+  out_remark varchar2(200),
+  req_date date,
+  req_emp varchar2(200),
+  req_no varchar2(200),
+  req_stk varchar2(200),
+  sheet_branch varchar2(200),
+  sheet_kind varchar2(200),
+  sheet_no varchar2(200)
+);
+create table stk_req_s (
+  down_qty number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  req_no varchar2(200),
+  store_no varchar2(200)
+);
+create table stk_save (
+  edit_date date,
+  edit_emp varchar2(200),
+  prd_no varchar2(200),
+  save_qty number(18,4)
+);
+create table stk_up_d (
+  cost number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4),
+  real_qty number(18,4),
+  real_weight number(18,4),
+  status varchar2(200),
+  up_no varchar2(200),
+  weight number(18,4)
+);
+create table stk_up_m (
+  in_no varchar2(200),
+  job_no varchar2(200),
+  remark varchar2(200),
+  sheet_emp varchar2(200),
+  sheet_kind varchar2(200),
+  sheet_no varchar2(200),
+  up_date date,
+  up_emp varchar2(200),
+  up_no varchar2(200)
+);
+create table stor_adj (
+  confirm_mark varchar2(200),
+  edit_date date,
+  edit_emp varchar2(200),
+  fin_no varchar2(200),
+  new_store_no varchar2(200),
+  old_store_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  qty number(18,4),
+  reason varchar2(200)
+);
+create table team (
+  sectno varchar2(200),
+  teamname varchar2(200),
+  teamno varchar2(200)
+);
+create table user_bar (
+  empno varchar2(200)
+);
+create table user_job (
+  empno varchar2(200),
+  jobno varchar2(200),
+  prog_power varchar2(200)
+);
+create table user_power (
+  empno varchar2(200),
+  prog_power varchar2(200)
+);
+create table users (
+  allow varchar2(200),
+  branch_no varchar2(200),
+  buyer varchar2(200),
+  computer_name varchar2(200),
+  empnm varchar2(200),
+  empno varchar2(200),
+  last_time date,
+  login_ip varchar2(200),
+  loginname varchar2(200),
+  password varchar2(200),
+  quit_time date,
+  sal_rebate number(18,4),
+  sales varchar2(200),
+  sp_function varchar2(200),
+  status varchar2(200),
+  stpdt date,
+  this_time date,
+  v_version varchar2(200),
+  primary key (empno)
+);
+create table ven_mast (
+  acco_no varchar2(200),
+  bank varchar2(200),
+  boss varchar2(200),
+  boss_ext varchar2(200),
+  boss_mobie varchar2(200),
+  contact_ext varchar2(200),
+  contact_man varchar2(200),
+  contact_mobie varchar2(200),
+  currency date,
+  edit_date date,
+  edit_emp varchar2(200),
+  fax_no varchar2(200),
+  pay_days number(18,4),
+  pay_term varchar2(200),
+  remarks varchar2(200),
+  stop varchar2(200),
+  tax_id varchar2(200),
+  tel_no1 varchar2(200),
+  tel_no2 varchar2(200),
+  type_no varchar2(200),
+  ven_abbr varchar2(200),
+  ven_addr_1 varchar2(200),
+  ven_addr_2 varchar2(200),
+  ven_name varchar2(200),
+  ven_no varchar2(200),
+  zip_code number(18,4),
+  primary key (ven_no)
+);
+create table ven_retn_c (
+  process varchar2(200),
+  retn_date date,
+  retn_no varchar2(200)
+);
+create table ven_retn_d (
+  amount number(18,4),
+  fin_no varchar2(200),
+  pdc_0 varchar2(200),
+  pdc_1 varchar2(200),
+  pdc_2 varchar2(200),
+  pdc_3 varchar2(200),
+  pdc_4 varchar2(200),
+  price number(18,4),
+  qty number(18,4),
+  retn_no varchar2(200),
+  store_no varchar2(200)
+);
+create table ven_retn_m (
+  confirm_mark varchar2(200),
+  in_no varchar2(200),
+  invoice_no varchar2(200),
+  remark varchar2(200),
+  retn_date date,
+  retn_emp varchar2(200),
+  retn_no varchar2(200),
+  ven_no varchar2(200),
+  voucher_no varchar2(200)
+);
+create table vend_account_d (
+  account_state varchar2(200),
+  amount number(18,4),
+  check_mark varchar2(200),
+  checkout_date date,
+  date_time date,
+  edit_emp varchar2(200),
+  pay_date date,
+  sheet_no varchar2(200),
+  sum_mark varchar2(200),
+  ven_no varchar2(200)
+);
+create table vend_account_h (
+  curr_adjust number(18,4),
+  curr_income number(18,4),
+  curr_occur number(18,4),
+  curr_total number(18,4),
+  last_total number(18,4),
+  ven_no varchar2(200),
+  "year_month" varchar2(200)
+);
+create table vend_account_s (
+  borrow number(18,4),
+  check_out number(18,4),
+  edit_date date,
+  edit_emp varchar2(200),
+  income number(18,4),
+  init_date date,
+  invoice_init number(18,4),
+  nocheck_out number(18,4),
+  receivable number(18,4),
+  "return" number(18,4),
+  sys_adj number(18,4),
+  sys_init number(18,4),
+  total number(18,4),
+  ven_no varchar2(200)
+);
+create table vend_invoice (
+  amount number(18,4),
+  invoice_date date,
+  invoice_no varchar2(200),
+  sheet_no varchar2(200),
+  ven_no varchar2(200),
+  voucher_date date,
+  voucher_no varchar2(200)
+);
+create table wir_kind (
+  edit_date date,
+  edit_emp varchar2(200),
+  kind_grade varchar2(200),
+  kind_grade_e varchar2(200),
+  kind_name varchar2(200),
+  kind_name_e varchar2(200),
+  kind_no varchar2(200),
+  primary key (kind_no)
+);

@@ -88,7 +88,14 @@ namespace DataProvider
         /// <summary>Rewrites the forms of Oracle's dialect that MariaDB's Oracle mode lacks.</summary>
         private string Adapt(string sql)
         {
-            return BindPlaceholders(sql);
+            sql = BindPlaceholders(sql);
+            // The project's parameterless database functions, written without parentheses.
+            sql = Regex.Replace(sql, @"\b(kimdate|sf_finstock_computer)\b(?!\s*\()", "$1()", RegexOptions.IgnoreCase);
+            // delete <table> where ... without from.
+            sql = Regex.Replace(sql, @"\bdelete\s+(?!from\b)", "delete from ", RegexOptions.IgnoreCase);
+            // Column names that MariaDB's Oracle mode reserves and Oracle does not.
+            sql = Regex.Replace(sql, @"(?<![\w""@])(package|return|year_month)(?![\w""(])", "\"$1\"", RegexOptions.IgnoreCase);
+            return sql;
         }
 
         /// <summary>:name becomes @name for each added parameter, outside quoted text.</summary>
