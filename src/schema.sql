@@ -400,11 +400,13 @@ create table dept_section (
   sectname varchar2(200),
   sectno varchar2(200)
 );
+-- Employee.Insert leaves empno to the database.
+create sequence employee_seq;
 create table employee (
   boss varchar2(200),
   deptno varchar2(200),
   empnm varchar2(200),
-  empno varchar2(200),
+  empno varchar2(200) default (nextval(employee_seq)),
   sectno varchar2(200),
   stpdt date,
   teamno varchar2(200),
@@ -973,10 +975,8 @@ create table sale_area (
   dept_no varchar2(200)
 );
 create table sale_dept (
-  area_no varchar2(200),
   dept_name varchar2(200),
-  dept_no varchar2(200),
-  team_no varchar2(200)
+  dept_no varchar2(200)
 );
 create table sale_plan (
   aim_amount number(18,4),
@@ -997,10 +997,6 @@ create table sale_team (
 create table sale_user (
   team_no varchar2(200),
   user_no varchar2(200)
-);
-create table section (
-  sectname varchar2(200),
-  sectno varchar2(200)
 );
 create table stk_d (
   fin_no varchar2(200),
@@ -1198,8 +1194,7 @@ create table user_bar (
 );
 create table user_job (
   empno varchar2(200),
-  jobno varchar2(200),
-  prog_power varchar2(200)
+  jobno varchar2(200)
 );
 create table user_power (
   empno varchar2(200),
@@ -1340,3 +1335,6 @@ create table wir_kind (
   kind_no varchar2(200),
   primary key (kind_no)
 );
+
+-- Team.SelectBySectName reads the sections under this name.
+create view section as select sectno, sectname, deptno from dept_section;

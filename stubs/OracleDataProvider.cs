@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Interface;
@@ -88,7 +89,10 @@ namespace DataProvider
         /// <summary>Rewrites the forms of Oracle's dialect that MariaDB's Oracle mode lacks.</summary>
         private string Adapt(string sql)
         {
+            // A single value bound after in: "not in :empno".
+            sql = Regex.Replace(sql, @"\bin\s+(:\w+)", "in ($1)", RegexOptions.IgnoreCase);
             sql = BindPlaceholders(sql);
+            if (sql.Contains("(+)")) sql = OuterJoins(sql);
             // The project's parameterless database functions, written without parentheses.
             sql = Regex.Replace(sql, @"\b(kimdate|sf_finstock_computer)\b(?!\s*\()", "$1()", RegexOptions.IgnoreCase);
             // delete <table> where ... without from.
@@ -96,6 +100,108 @@ namespace DataProvider
             // Column names that MariaDB's Oracle mode reserves and Oracle does not.
             sql = Regex.Replace(sql, @"(?<![\w""@])(package|return|year_month)(?![\w""(])", "\"$1\"", RegexOptions.IgnoreCase);
             return sql;
+        }
+
+        /// <summary>
+        /// Oracle's a.x = b.y(+) joins become left joins, in each select of the statement: b leaves
+        /// the from list and joins it with the conditions that marked it.
+        /// </summary>
+        private static string OuterJoins(string sql)
+        {
+            StringBuilder nested = new StringBuilder();
+            int start = 0;
+            char quote = '\0';
+            for (int i = 0; i < sql.Length; i++)
+            {
+                if (quote != '\0') { if (sql[i] == quote) quote = '\0'; continue; }
+                if (sql[i] == '\'' || sql[i] == '"') { quote = sql[i]; continue; }
+                if (sql[i] != '(') continue;
+                int close = Close(sql, i);
+                nested.Append(sql, start, i + 1 - start).Append(OuterJoins(sql.Substring(i + 1, close - i - 1)));
+                start = i = close;
+            }
+            sql = nested.Append(sql.Substring(start)).ToString();
+            StringBuilder result = new StringBuilder();
+            start = 0;
+            foreach (int[] setOperator in TopLevel(sql, new Regex(@"\b(union(\s+all)?|minus|intersect)\b", RegexOptions.IgnoreCase)))
+            {
+                result.Append(JoinPart(sql.Substring(start, setOperator[0] - start))).Append(sql, setOperator[0], setOperator[1]);
+                start = setOperator[0] + setOperator[1];
+            }
+            return result.Append(JoinPart(sql.Substring(start))).ToString();
+        }
+
+        private static string JoinPart(string part)
+        {
+            int[] from = TopLevel(part, new Regex(@"\bfrom\b", RegexOptions.IgnoreCase)).FirstOrDefault();
+            int[] where = TopLevel(part, new Regex(@"\bwhere\b", RegexOptions.IgnoreCase)).FirstOrDefault(m => from != null && m[0] > from[0]);
+            if (where == null) return part;
+            int[] tail = TopLevel(part, new Regex(@"\b(group\s+by|order\s+by|having)\b", RegexOptions.IgnoreCase)).FirstOrDefault(m => m[0] > where[0]);
+            int end = tail == null ? part.Length : tail[0];
+            string condition = part.Substring(where[0] + 5, end - where[0] - 5);
+            if (!condition.Contains("(+)")) return part;
+            List<string> items = Split(part.Substring(from[0] + 4, where[0] - from[0] - 4), new Regex(","));
+            List<string> kept = new List<string>();
+            Dictionary<string, List<string>> joined = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+            foreach (string term in Split(condition, new Regex(@"\band\b", RegexOptions.IgnoreCase)))
+            {
+                Match outer = Regex.Match(term, @"(\w+)\.\w+\s*\(\+\)");
+                if (!outer.Success) { kept.Add(term.Trim()); continue; }
+                if (!joined.ContainsKey(outer.Groups[1].Value)) joined[outer.Groups[1].Value] = new List<string>();
+                joined[outer.Groups[1].Value].Add(term.Replace("(+)", "").Trim());
+            }
+            Func<string, string> alias = item => item.Trim().Split(' ', '\t', '\r', '\n').Last();
+            List<string> inner = items.Where(item => !joined.ContainsKey(alias(item))).Select(item => item.Trim()).ToList();
+            StringBuilder tables = new StringBuilder(inner.Count > 1 ? "(" + string.Join(", ", inner) + ")" : inner[0]);
+            foreach (string item in items.Where(item => joined.ContainsKey(alias(item))))
+                tables.Append(" left join ").Append(item.Trim()).Append(" on ").Append(string.Join(" and ", joined[alias(item)]));
+            return part.Substring(0, from[0] + 4) + " " + tables + " " + (kept.Count > 0 ? "where " + string.Join(" and ", kept) + " " : "") + part.Substring(end);
+        }
+
+        /// <summary>Matches of a pattern outside parentheses and quotes, as {index, length}.</summary>
+        private static List<int[]> TopLevel(string sql, Regex pattern)
+        {
+            List<int[]> found = new List<int[]>();
+            int depth = 0;
+            char quote = '\0';
+            for (int i = 0; i < sql.Length; i++)
+            {
+                char c = sql[i];
+                if (quote != '\0') { if (c == quote) quote = '\0'; continue; }
+                if (c == '\'' || c == '"') { quote = c; continue; }
+                if (depth == 0)
+                {
+                    Match match = pattern.Match(sql, i);
+                    if (match.Success && match.Index == i) { found.Add(new[] { i, match.Length }); i += match.Length - 1; continue; }
+                }
+                if (c == '(') depth++;
+                else if (c == ')') depth--;
+            }
+            return found;
+        }
+
+        private static int Close(string sql, int open)
+        {
+            int depth = 0;
+            for (int i = open; i < sql.Length; i++)
+            {
+                if (sql[i] == '(') depth++;
+                else if (sql[i] == ')' && --depth == 0) return i;
+            }
+            return sql.Length;
+        }
+
+        private static List<string> Split(string text, Regex separator)
+        {
+            List<string> parts = new List<string>();
+            int start = 0;
+            foreach (int[] match in TopLevel(text, separator))
+            {
+                parts.Add(text.Substring(start, match[0] - start));
+                start = match[0] + match[1];
+            }
+            parts.Add(text.Substring(start));
+            return parts;
         }
 
         /// <summary>:name becomes @name for each added parameter, outside quoted text.</summary>

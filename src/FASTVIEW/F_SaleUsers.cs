@@ -30,7 +30,7 @@ namespace Components.FASTVIEW
         public  static F_SaleUsers SelectByEmpNo(string empno)
         {
             IDataProvider provider = CreateOracleHQ();
-            provider.Sql = "select user_no,dept_name,area_name,team_name from sale_user u,sale_team t,sale_area a,sale_dept t where user_no = :empno and u.team_no = t.team_no and t.area_no = a.area_no and a.dept_no = t.dept_no";
+            provider.Sql = "select user_no,dept_name,area_name,team_name from sale_user u,sale_team t,sale_area a,sale_dept d where user_no = :empno and u.team_no = t.team_no and t.area_no = a.area_no and a.dept_no = d.dept_no";
             provider.AddParameters(":empno", empno);
 
             return CreateInstance(provider.ExecuteDataTable());
