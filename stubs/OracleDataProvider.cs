@@ -97,6 +97,9 @@ namespace DataProvider
             sql = Regex.Replace(sql, @"\b(kimdate|sf_finstock_computer)\b(?!\s*\()", "$1()", RegexOptions.IgnoreCase);
             // delete <table> where ... without from.
             sql = Regex.Replace(sql, @"\bdelete\s+(?!from\b)", "delete from ", RegexOptions.IgnoreCase);
+            // v$session's serial# (# starts a comment in MariaDB) and Oracle's way to end a session.
+            sql = sql.Replace("serial#", "\"serial#\"");
+            sql = Regex.Replace(sql, @"^\s*alter\s+system\s+kill\s+session\s+'(\d+)\s*,\s*\d+'\s*(immediate)?\s*;?\s*$", "kill $1", RegexOptions.IgnoreCase);
             // Column names that MariaDB's Oracle mode reserves and Oracle does not.
             sql = Regex.Replace(sql, @"(?<![\w""@])(package|return|year_month)(?![\w""(])", "\"$1\"", RegexOptions.IgnoreCase);
             return sql;

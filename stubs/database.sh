@@ -14,7 +14,7 @@ start)
     mariadb-install-db --no-defaults --user=root --datadir="$dir/data" --auth-root-authentication-method=socket >/dev/null
   fi
   mariadbd --no-defaults --user=root --datadir="$dir/data" --socket="$sock" --pid-file="$dir/mysqld.pid" \
-    --bind-address=127.0.0.1 --port=3307 --lower-case-table-names=1 --skip-name-resolve \
+    --bind-address=127.0.0.1 --port=3307 --lower-case-table-names=1 --skip-name-resolve --performance-schema=ON \
     --sql-mode=ORACLE,EMPTY_STRING_IS_NULL --character-set-server=utf8mb4 --log-error="$dir/error.log" >/dev/null 2>&1 &
   for i in $(seq 1 60); do client -e 'select 1' >/dev/null 2>&1 && break; sleep 1; done
   client -e "drop database if exists components; create database components;

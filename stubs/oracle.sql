@@ -10,3 +10,16 @@ as begin
     'yyyy', '%Y'), 'mm', '%m'), 'dd', '%d'), 'hh24', '%H'), 'mi', '%i'), 'ss', '%s'));
 end //
 delimiter ;
+
+-- Oracle's session views over MariaDB's own session list: sid and serial# are the connection id,
+-- program and process are what the client announced when it connected.
+create or replace view v$session as
+select p.id as sid, p.id as "serial#", sysdate() - interval p.time second as logon_time, p.state as event,
+       (select attr_value from performance_schema.session_connect_attrs a where a.processlist_id = p.id and a.attr_name = '_pid') as process,
+       substring_index(p.host, ':', 1) as machine, p.host as terminal,
+       (select attr_value from performance_schema.session_connect_attrs a where a.processlist_id = p.id and a.attr_name = 'program_name') as program,
+       'USER' as type
+from information_schema.processlist p;
+-- Sessions whose open transaction holds locks.
+create or replace view v$locked_object as
+select trx_mysql_thread_id as session_id from information_schema.innodb_trx where trx_rows_locked > 0 or trx_tables_locked > 0;
