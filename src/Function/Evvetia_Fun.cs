@@ -17,7 +17,7 @@ namespace Components.Function
   /// </summary>
   public  class Evvetia_Fun : DataEntryBase<Evvetia_Fun> 
      {
-      public int Count = 0;
+      public int Count { get; set; }
          public Evvetia_Fun()
          { }
 
