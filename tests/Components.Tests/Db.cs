@@ -1,5 +1,8 @@
 using Interface;
 
+// Mono's WinForms (FormReOpen's test) is not safe beside other threads.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Components.Tests
 {
     /// <summary>Inserts rows for tables that src/ reads but has no insert method for.</summary>
