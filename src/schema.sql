@@ -209,9 +209,9 @@ create table cst_part (
   pdc_3 varchar2(200),
   pdc_4 varchar2(200)
 );
+-- Parts of sample registrations; the rows of customer NTFC stand in a partition of their own.
 create table cst_part_tmp (
   cst_no varchar2(200),
-  cst_part_ntfc varchar2(200),
   fin_no varchar2(200),
   part_name varchar2(200),
   part_no varchar2(200),
@@ -220,8 +220,11 @@ create table cst_part_tmp (
   pdc_2 varchar2(200),
   pdc_3 varchar2(200),
   pdc_4 varchar2(200),
-  rn varchar2(200)
-);
+  edit_date date,
+  edit_emp varchar2(200)
+) partition by list columns(cst_no) (partition cst_part_ntfc values in ('NTFC'), partition cst_part_rest default);
+-- Cst_Part.Insert_Rool writes the sample parts under this name.
+create view cst_part_evvetia as select * from cst_part_tmp;
 create table cst_quote_d (
   exp_date date,
   exp_price number(18,4),
@@ -536,18 +539,10 @@ create table in_stk_m (
   confirm_mark varchar2(200),
   dlv_date date,
   dlv_no varchar2(200),
-  fin_no varchar2(200),
   in_date date,
   in_no varchar2(200),
   pay_date date,
-  pdc_0 varchar2(200),
-  pdc_1 varchar2(200),
-  pdc_2 varchar2(200),
-  pdc_3 varchar2(200),
-  pdc_4 varchar2(200),
-  price number(18,4),
   pur_no varchar2(200),
-  qty number(18,4),
   remark varchar2(200),
   ven_dlv_no varchar2(200),
   ven_no varchar2(200),
