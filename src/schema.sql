@@ -453,7 +453,7 @@ create table fin_stk_d (
   cost_amt number(18,4),
   dlv_no varchar2(200),
   fin_no varchar2(200),
-  kind_no varchar2(200),
+  kind_no number(10),
   pdc_0 varchar2(200),
   pdc_1 varchar2(200),
   pdc_2 varchar2(200),
@@ -473,7 +473,7 @@ create table fin_stk_y (
   invo2 varchar2(200),
   invoice_code varchar2(200),
   invoice_no varchar2(200),
-  kind_no varchar2(200),
+  kind_no number(10),
   pdc_0 varchar2(200),
   pdc_1 varchar2(200),
   pdc_2 varchar2(200),
@@ -572,7 +572,7 @@ create table loc_orde_d (
   dlvd_mark varchar2(200),
   dlvd_qty number(18,4),
   fin_no varchar2(200),
-  kind_no varchar2(200),
+  kind_no number(10),
   move_date date,
   move_qty number(18,4),
   move_stock varchar2(200),
@@ -739,6 +739,7 @@ create table out_stk_m (
   voucher_no varchar2(200)
 );
 create table pdc_info (
+  stkm_price number(18,4),
   acc_kind_no varchar2(200),
   barcode varchar2(200),
   box_per_keg number(18,4),
@@ -823,7 +824,7 @@ create table process_d (
   dlvd_mark varchar2(200),
   dlvd_qty number(18,4),
   dlvd_remark varchar2(200),
-  kind_no varchar2(200),
+  kind_no number(10),
   new_fin_no varchar2(200),
   new_pdc_3 varchar2(200),
   old_fin_no varchar2(200),
@@ -856,7 +857,7 @@ create table process_m (
 create table purchase_d (
   fin_no varchar2(200),
   in_qty number(18,4),
-  kind_no varchar2(200),
+  kind_no number(10),
   over_mark varchar2(200),
   pdc_0 varchar2(200),
   pdc_1 varchar2(200),
@@ -932,7 +933,7 @@ create table req_gift_d (
   chk_qty number(18,4),
   cost number(18,4),
   fin_no varchar2(200),
-  kind_no varchar2(200),
+  kind_no number(10),
   pdc_0 varchar2(200),
   pdc_1 varchar2(200),
   pdc_2 varchar2(200),
@@ -1333,3 +1334,34 @@ create table wir_kind (
 
 -- Team.SelectBySectName reads the sections under this name.
 create view section as select sectno, sectname, deptno from dept_section;
+
+-- The order number that view_loc_stk shows, set by the caller's p_view_param.set_orderno in the
+-- same statement.
+delimiter //
+create or replace package p_view_param as
+  function set_orderno(p_order_no varchar2) return varchar2 deterministic;
+  function get_orderno return varchar2;
+end //
+create or replace package body p_view_param as
+  v_order_no varchar2(200);
+  function set_orderno(p_order_no varchar2) return varchar2 deterministic as
+  begin
+    v_order_no := p_order_no;
+    return p_order_no;
+  end;
+  function get_orderno return varchar2 as
+  begin
+    return v_order_no;
+  end;
+end //
+delimiter ;
+
+-- Order lines of one order with the product's prices and the stock's cost price.
+create view view_loc_stk as
+select d.kind_no, d.order_no, d.pdc_0, d.pdc_1, d.pdc_2, d.pdc_3, d.pdc_4, d.fin_no, d.r_pdc_1000_kg, d.order_qty,
+       d.dlvd_qty, d.price, d.dlvd_mark, d.remarks, p.quote_price, p.mart_rebate, d.rsv_qty, p.r_pdc_1000_wt,
+       s.price as cost_price, d.pdc_dlv_date
+from loc_orde_d d
+join pdc_info p on p.pdc_0 = d.pdc_0 and p.pdc_1 = d.pdc_1 and p.pdc_2 = d.pdc_2 and p.pdc_3 = d.pdc_3 and p.pdc_4 = d.pdc_4 and p.fin_no = d.fin_no
+left join stk_m s on s.pdc_0 = d.pdc_0 and s.pdc_1 = d.pdc_1 and s.pdc_2 = d.pdc_2 and s.pdc_3 = d.pdc_3 and s.pdc_4 = d.pdc_4 and s.fin_no = d.fin_no
+where d.order_no = p_view_param.get_orderno();

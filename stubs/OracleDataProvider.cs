@@ -95,6 +95,9 @@ namespace DataProvider
             if (sql.Contains("(+)")) sql = OuterJoins(sql);
             // The project's parameterless database functions, written without parentheses.
             sql = Regex.Replace(sql, @"\b(kimdate|sf_finstock_computer)\b(?!\s*\()", "$1()", RegexOptions.IgnoreCase);
+            // Oracle's date arithmetic in days: trunc(kimdate) - 10, and date1 - date2.
+            sql = Regex.Replace(sql, @"(trunc\(kimdate\(\)\))\s*-\s*(\d+)", "$1 - interval $2 day", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"(\w+\.\w+_date)\s*-\s*(kimdate\(\)|\w+\.\w+_date)", "timestampdiff(second, $2, $1) / 86400", RegexOptions.IgnoreCase);
             // delete <table> where ... without from.
             sql = Regex.Replace(sql, @"\bdelete\s+(?!from\b)", "delete from ", RegexOptions.IgnoreCase);
             // v$session's serial# (# starts a comment in MariaDB) and Oracle's way to end a session.

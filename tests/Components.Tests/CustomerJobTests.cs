@@ -164,7 +164,7 @@ namespace Components.Tests
 
             Db.Exec("insert into in_stk_m(in_no,in_date) values('I400',:d)", ":d", new DateTime(2024, 1, 2));
             Db.Exec("insert into in_stk_d(in_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,price) values('I400','QTW','QTP','QT2','QT3','QT4','QTF',1.75)");
-            Db.Exec("insert into out_stk_m(dlv_no,dlv_date) values('D400',:d)", ":d", new DateTime(2024, 2, 3));
+            Db.Exec("insert into out_stk_m(dlv_no,cst_no,dlv_date) values('D400','C400',:d)", ":d", new DateTime(2024, 2, 3));
             Db.Exec("insert into out_stk_d(dlv_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,price,cost) values('D400','QTW','QTP','QT2','QT3','QT4','QTF',4,2)");
             Evvetia_Fun bought = Evvetia_Fun.SelectByCstInqueryPdc("QTW", "QTP", "", "", "", "QTF").Single();
             Assert.Equal(1.75m, bought.Price);

@@ -16,6 +16,13 @@ namespace Components.Tests
                 provider.AddParameters((string)nameValuePairs[i], nameValuePairs[i + 1]);
             return provider.ExecuteNonQuery();
         }
+
+        public static object Scalar(string sql)
+        {
+            IDataProvider provider = DataEntryBase<Function.Evvetia_Fun>.CreateOracleProvider();
+            provider.Sql = sql;
+            return provider.ExecuteDataTable().Rows[0][0];
+        }
     }
 }
 
