@@ -280,7 +280,7 @@ create table cst_quote_m (
 create table cst_retn_c (
   process varchar2(200),
   retn_date date,
-  retn_no varchar2(200)
+  retn_no varchar2(200) not null
 );
 create table cst_retn_d (
   acc_kind_no varchar2(200),
@@ -1365,3 +1365,23 @@ from loc_orde_d d
 join pdc_info p on p.pdc_0 = d.pdc_0 and p.pdc_1 = d.pdc_1 and p.pdc_2 = d.pdc_2 and p.pdc_3 = d.pdc_3 and p.pdc_4 = d.pdc_4 and p.fin_no = d.fin_no
 left join stk_m s on s.pdc_0 = d.pdc_0 and s.pdc_1 = d.pdc_1 and s.pdc_2 = d.pdc_2 and s.pdc_3 = d.pdc_3 and s.pdc_4 = d.pdc_4 and s.fin_no = d.fin_no
 where d.order_no = p_view_param.get_orderno();
+
+-- Customer aging: the unchecked receivables of each customer by the age of their entry date.
+create view fin_cst_stock as
+select cst_no,
+       sum(case when datediff(sysdate(), date_time) <= 30 then amount else 0 end) as m30,
+       sum(case when datediff(sysdate(), date_time) between 31 and 60 then amount else 0 end) as m60,
+       sum(case when datediff(sysdate(), date_time) between 61 and 90 then amount else 0 end) as m90,
+       sum(case when datediff(sysdate(), date_time) > 90 then amount else 0 end) as m100
+from cust_account_d where check_mark = 'N' group by cst_no;
+
+delimiter //
+-- Computes the customer aging; returns the number of customers that have one.
+create or replace function sf_finstock_computer return number
+as
+  n number(10);
+begin
+  select count(*) into n from fin_cst_stock;
+  return n;
+end //
+delimiter ;

@@ -98,6 +98,10 @@ namespace DataProvider
             // Oracle's date arithmetic in days: trunc(kimdate) - 10, and date1 - date2.
             sql = Regex.Replace(sql, @"(trunc\(kimdate\(\)\))\s*-\s*(\d+)", "$1 - interval $2 day", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"(\w+\.\w+_date)\s*-\s*(kimdate\(\)|\w+\.\w+_date)", "timestampdiff(second, $2, $1) / 86400", RegexOptions.IgnoreCase);
+            // Three-argument instr(a, b, 1): MariaDB's instr takes two.
+            sql = Regex.Replace(sql, @"\binstr\(\s*((?:[^(),]|\([^()]*\))+),\s*((?:[^(),]|\([^()]*\))+),\s*1\s*\)", "instr($1, $2)", RegexOptions.IgnoreCase);
+            // A number run into the keyword that follows it: "total > 0order by".
+            sql = Regex.Replace(sql, @"(?<=[\s=<>]\d+)(?=order\s+by\b)", " ", RegexOptions.IgnoreCase);
             // delete <table> where ... without from.
             sql = Regex.Replace(sql, @"\bdelete\s+(?!from\b)", "delete from ", RegexOptions.IgnoreCase);
             // v$session's serial# (# starts a comment in MariaDB) and Oracle's way to end a session.
@@ -222,9 +226,12 @@ namespace DataProvider
                 else if (c == '\'' || c == '"') quote = c;
                 else if (c == ':')
                 {
-                    int end = i + 1;
+                    // Oracle also takes ": name" with spaces after the colon.
+                    int name = i + 1;
+                    while (name < sql.Length && sql[name] == ' ') name++;
+                    int end = name;
                     while (end < sql.Length && (char.IsLetterOrDigit(sql[end]) || sql[end] == '_')) end++;
-                    if (end > i + 1 && parameters.ContainsKey(sql.Substring(i + 1, end - i - 1))) c = '@';
+                    if (end > name && parameters.ContainsKey(sql.Substring(name, end - name))) { c = '@'; i = name - 1; }
                 }
                 result.Append(c);
             }

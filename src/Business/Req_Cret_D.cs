@@ -77,7 +77,7 @@ namespace Components.Business
             ora.AddParameters(":pdc_4",rcd.pdc_size.Pdc_4);
             ora.AddParameters(":fin_no",rcd.fin_mast.Fin_No);
             ora.AddParameters(":chk_qty",rcd.Chk_Qty);
-            ora.AddParameters(":app_qty",rcd.Chk_Qty);
+            ora.AddParameters(":app_qty",rcd.App_Qty);
             return ora.ExecuteNonQuery() == 1;
         }
 
