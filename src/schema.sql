@@ -461,7 +461,7 @@ create table fin_stk_d (
   pdc_4 varchar2(200),
   price number(18,4),
   qty number(18,4),
-  retn_qty number(18,4),
+  retn_qty number(18,4) default 0,
   sale_cost number(18,4)
 );
 create table fin_stk_y (
@@ -481,7 +481,7 @@ create table fin_stk_y (
   pdc_4 varchar2(200),
   price number(18,4),
   qty number(18,4),
-  retn_qty number(18,4),
+  retn_qty number(18,4) default 0,
   sale_cost number(18,4)
 );
 create table in_pro_c (
@@ -531,8 +531,8 @@ create table in_stk_d (
   pdc_4 varchar2(200),
   price number(18,4),
   qty number(18,4),
-  retn_qty number(18,4),
-  stockup_qty number(18,4),
+  retn_qty number(18,4) default 0,
+  stockup_qty number(18,4) default 0,
   store_no varchar2(200)
 );
 create table in_stk_m (
@@ -570,7 +570,7 @@ create table job_power (
 create table loc_orde_d (
   cost number(18,4),
   dlvd_mark varchar2(200),
-  dlvd_qty number(18,4),
+  dlvd_qty number(18,4) default 0,
   fin_no varchar2(200),
   kind_no number(10),
   move_date date,
@@ -592,11 +592,11 @@ create table loc_orde_d (
   quote_no varchar2(200),
   r_pdc_1000_kg number(18,4),
   remarks varchar2(200),
-  retn_qty number(18,4),
+  retn_qty number(18,4) default 0,
   rsv_date date,
   rsv_qty number(18,4),
   sale_cost number(18,4),
-  stockup_qty number(18,4)
+  stockup_qty number(18,4) default 0
 );
 create table loc_orde_m (
   audit_user varchar2(200),
@@ -675,9 +675,9 @@ create table out_pro_d (
   cost number(18,4),
   dlv_no varchar2(200),
   dlvd_mark varchar2(200),
-  dlvd_qty number(18,4),
+  dlvd_qty number(18,4) default 0,
   fin_no varchar2(200),
-  in_qty number(18,4),
+  in_qty number(18,4) default 0,
   over_mark varchar2(200),
   pdc_0 varchar2(200),
   pdc_1 varchar2(200),
@@ -685,8 +685,8 @@ create table out_pro_d (
   pdc_3 varchar2(200),
   pdc_4 varchar2(200),
   pro_no varchar2(200),
-  recv_qty number(18,4),
-  retn_qty number(18,4),
+  recv_qty number(18,4) default 0,
+  retn_qty number(18,4) default 0,
   store_no varchar2(200)
 );
 create table out_pro_m (
@@ -716,7 +716,7 @@ create table out_stk_d (
   pdc_4 varchar2(200),
   price number(18,4),
   qty number(18,4),
-  retn_qty number(18,4),
+  retn_qty number(18,4) default 0,
   sale_cost number(18,4),
   store_no varchar2(200)
 );
@@ -822,7 +822,7 @@ create table pro_retn_m (
 );
 create table process_d (
   dlvd_mark varchar2(200),
-  dlvd_qty number(18,4),
+  dlvd_qty number(18,4) default 0,
   dlvd_remark varchar2(200),
   kind_no number(10),
   new_fin_no varchar2(200),
@@ -838,7 +838,7 @@ create table process_d (
   pro_no varchar2(200),
   pro_qty number(18,4),
   r_pdc_1000_kg number(18,4),
-  stockup_qty number(18,4)
+  stockup_qty number(18,4) default 0
 );
 create table process_m (
   approve_emp varchar2(200),
@@ -856,7 +856,7 @@ create table process_m (
 );
 create table purchase_d (
   fin_no varchar2(200),
-  in_qty number(18,4),
+  in_qty number(18,4) default 0,
   kind_no number(10),
   over_mark varchar2(200),
   pdc_0 varchar2(200),
@@ -869,8 +869,8 @@ create table purchase_d (
   pur_no varchar2(200),
   pur_qty number(18,4),
   r_pdc_1000_kg number(18,4),
-  recv_qty number(18,4),
-  retn_qty number(18,4)
+  recv_qty number(18,4) default 0,
+  retn_qty number(18,4) default 0
 );
 create table purchase_m (
   approve_emp varchar2(200),
@@ -1017,7 +1017,7 @@ create table stk_down_d (
   pdc_2 varchar2(200),
   pdc_3 varchar2(200),
   pdc_4 varchar2(200),
-  prepare_qty number(18,4),
+  prepare_qty number(18,4) default 0,
   price number(18,4),
   req_qty number(18,4),
   status varchar2(200)
@@ -1036,7 +1036,7 @@ create table stk_down_s (
   pdc_2 varchar2(200),
   pdc_3 varchar2(200),
   pdc_4 varchar2(200),
-  prepare_qty number(18,4),
+  prepare_qty number(18,4) default 0,
   store_no varchar2(200)
 );
 create table stk_io (
@@ -1097,7 +1097,7 @@ create table stk_req_d (
   pdc_2 varchar2(200),
   pdc_3 varchar2(200),
   pdc_4 varchar2(200),
-  prepare_qty number(18,4),
+  prepare_qty number(18,4) default 0,
   price number(18,4),
   req_no varchar2(200),
   req_qty number(18,4),

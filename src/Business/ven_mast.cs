@@ -193,7 +193,7 @@ namespace Components.Business
         public static List<Ven_Mast> SelectByStop()
         {
             IDataProvider ora = CreateOracleProvider();
-            ora.Sql = "select ven_no,ven_name,rpad(ven_no,8,' ')||ven_abbr as ven_abbr from ven_mast where stop = null or stop = 'Y'  order by ven_no";
+            ora.Sql = "select ven_no,ven_name,rpad(ven_no,8,' ')||ven_abbr as ven_abbr from ven_mast where stop is null or stop = 'Y'  order by ven_no";
             return DataEntityBase<Ven_Mast>.CreateInstances(ora.ExecuteDataTable());
         }
 
