@@ -1385,3 +1385,12 @@ begin
   return n;
 end //
 delimiter ;
+
+-- Vendor aging: the unchecked payables of each vendor by the age of their entry date.
+create view fin_ven_stock as
+select ven_no,
+       sum(case when datediff(sysdate(), date_time) <= 30 then amount else 0 end) as m30,
+       sum(case when datediff(sysdate(), date_time) between 31 and 60 then amount else 0 end) as m60,
+       sum(case when datediff(sysdate(), date_time) between 61 and 90 then amount else 0 end) as m90,
+       sum(case when datediff(sysdate(), date_time) > 90 then amount else 0 end) as m100
+from vend_account_d where nvl(check_mark, 'N') = 'N' group by ven_no;

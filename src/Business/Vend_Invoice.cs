@@ -145,7 +145,7 @@ namespace Components.Business
             // without a supplier filter.
             String s = null;
             if (ven_no != null)
-                s = " and m.ven_no = :ven_no";
+                s = " and m.ven_no = :ven_no ";
                 IDataProvider ora = CreateOracleProvider();
                 // The first branch takes invoices whose number is longer than two characters. A
                 // null number counts as length 0, and '*' has length 1, so both are dropped. These
