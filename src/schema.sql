@@ -416,6 +416,8 @@ create table employee (
   primary key (empno)
 );
 create table eom_stk (
+  yyyy varchar2(4),
+  mm varchar2(2),
   amount number(18,4),
   fin_no varchar2(200),
   pdc_0 varchar2(200),
@@ -1040,6 +1042,8 @@ create table stk_down_s (
   store_no varchar2(200)
 );
 create table stk_io (
+  mm varchar2(2),
+  dd varchar2(2),
   amount number(18,4),
   code varchar2(200),
   cost number(18,4),
@@ -1135,7 +1139,7 @@ create table stk_req_s (
 create table stk_save (
   edit_date date,
   edit_emp varchar2(200),
-  prd_no varchar2(200),
+  prd_no varchar2(200) primary key,
   save_qty number(18,4)
 );
 create table stk_up_d (
@@ -1394,3 +1398,18 @@ select ven_no,
        sum(case when datediff(sysdate(), date_time) between 61 and 90 then amount else 0 end) as m90,
        sum(case when datediff(sysdate(), date_time) > 90 then amount else 0 end) as m100
 from vend_account_d where nvl(check_mark, 'N') = 'N' group by ven_no;
+
+-- Stock aging: each stock row's value in the bucket of the days since its product was last
+-- received (m100 for more than 120 days or never received).
+create view fin_stk_stock as
+select s.pdc_0, s.pdc_1, s.pdc_2, s.pdc_3, s.pdc_4, s.fin_no, s.price, s.qty * s.price as amount,
+       case when nvl(a.age, 9999) <= 30 then s.qty * s.price else 0 end as m30,
+       case when nvl(a.age, 9999) between 31 and 60 then s.qty * s.price else 0 end as m60,
+       case when nvl(a.age, 9999) between 61 and 90 then s.qty * s.price else 0 end as m90,
+       case when nvl(a.age, 9999) between 91 and 120 then s.qty * s.price else 0 end as m120,
+       case when nvl(a.age, 9999) > 120 then s.qty * s.price else 0 end as m100
+from stk_m s
+left join (select d.pdc_0, d.pdc_1, d.pdc_2, d.pdc_3, d.pdc_4, d.fin_no, datediff(sysdate(), max(m.in_date)) as age
+           from in_stk_d d join in_stk_m m on m.in_no = d.in_no
+           group by d.pdc_0, d.pdc_1, d.pdc_2, d.pdc_3, d.pdc_4, d.fin_no) a
+  on a.pdc_0 = s.pdc_0 and a.pdc_1 = s.pdc_1 and a.pdc_2 = s.pdc_2 and a.pdc_3 = s.pdc_3 and a.pdc_4 = s.pdc_4 and a.fin_no = s.fin_no;

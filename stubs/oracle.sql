@@ -4,10 +4,13 @@ set sql_mode = 'ORACLE,EMPTY_STRING_IS_NULL';
 delimiter //
 create or replace function trunc(d datetime) return datetime deterministic
 as begin return cast(d as date); end //
+-- Like Oracle, a text without the format's separators ('20240506' for 'yyyy-mm-dd') is read too.
 create or replace function to_date(t varchar2, fmt varchar2) return datetime deterministic
-as begin
-  return str_to_date(t, replace(replace(replace(replace(replace(replace(lower(fmt),
-    'yyyy', '%Y'), 'mm', '%m'), 'dd', '%d'), 'hh24', '%H'), 'mi', '%i'), 'ss', '%s'));
+as
+  f varchar2(100) := replace(replace(replace(replace(replace(replace(lower(fmt),
+    'yyyy', '%Y'), 'mm', '%m'), 'dd', '%d'), 'hh24', '%H'), 'mi', '%i'), 'ss', '%s');
+begin
+  return nvl(str_to_date(t, f), str_to_date(t, replace(replace(replace(replace(f, '-', ''), '/', ''), ':', ''), ' ', '')));
 end //
 delimiter ;
 

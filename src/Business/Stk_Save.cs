@@ -15,6 +15,10 @@ namespace Components.Business
         public Stk_Save(DataTable table, int rowIndex)
             : base(table, rowIndex) { }
         /// <summary>
+        /// 品號
+        /// </summary>
+        public string Prd_No { get; set; }
+        /// <summary>
         /// 安全量
         /// </summary>
         public decimal Save_Qty { get; set; }
@@ -41,6 +45,7 @@ namespace Components.Business
                 + ":save_qty,"
                 + "kimdate,"
                 + ":edit_emp)";
+            ora.AddParameters(":prd_no", save.Prd_No);
             ora.AddParameters(":save_qty", save.Save_Qty);
             ora.AddParameters(":edit_emp", save.Edit_Emp);
             return (ora.ExecuteNonQuery() == 1);
@@ -51,6 +56,7 @@ namespace Components.Business
             // Returns true only when exactly one row changed. edit_date is refreshed from kimdate
             // on every update.
             ora.Sql = "update stk_save set save_qty = :save_qty, edit_emp = :edit_emp,edit_date = kimdate where prd_no = :prd_no";
+            ora.AddParameters(":prd_no", save.Prd_No);
             ora.AddParameters(":save_qty", save.Save_Qty);
             ora.AddParameters(":edit_emp", save.Edit_Emp);
             return (ora.ExecuteNonQuery() == 1);

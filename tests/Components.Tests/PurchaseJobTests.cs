@@ -138,7 +138,7 @@ namespace Components.Tests
             Assert.Equal(2, In_Stk_D.SelectByVen_Date("V300", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)).Count);
             Assert.NotEmpty(In_Stk_D.SelectByPdcInfo_Max_Date(pi, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)));
             Assert.NotEmpty(In_Stk_D.SelectByPdcInfo_Min_Date(pi, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)));
-            Assert.Equal(10m, F_Instk_D.SelectByPur_LastDay("GRW", "GRP", "GR2", "GR3", "GR4", "GRF").Qty);
+            Assert.Equal("IN300", F_Instk_D.SelectByPur_LastDay("GRW", "GRP", "GR2", "GR3", "GR4", "GRF").In_No);
             Assert.Equal(2, Evvetia_Fun.SelectByInStkD_Sql("V300", "GRW", "", "", "", "", "", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)).Count);
             Assert.Equal(2, Evvetia_Fun.SelectByInStkD_Sql("*", "", "", "", "", "", "GRF", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)).Count);
             Assert.Equal(2, Evvetia_Fun.SelectByPurchase_Pdcinfo("GRW", "", "", "", "", "").Count);
