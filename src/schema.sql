@@ -686,7 +686,6 @@ create table out_pro_d (
   pdc_2 varchar2(200),
   pdc_3 varchar2(200),
   pdc_4 varchar2(200),
-  pro_no varchar2(200),
   recv_qty number(18,4) default 0,
   retn_qty number(18,4) default 0,
   store_no varchar2(200)
@@ -825,7 +824,6 @@ create table pro_retn_m (
 create table process_d (
   dlvd_mark varchar2(200),
   dlvd_qty number(18,4) default 0,
-  dlvd_remark varchar2(200),
   kind_no number(10),
   new_fin_no varchar2(200),
   new_pdc_3 varchar2(200),

@@ -271,10 +271,10 @@ namespace Components.Business
                     + "price_kind,"
                     + "price,"
                     + "dlvd_qty,"
-                    + "dlvd_remark,"
+                    + "dlvd_mark,"
                     + "stockup_qty "
                     +" from process_d where pro_no = :pro_no and "
-                    + "dlvd_remark = :status";
+                    + "dlvd_mark = :status";
             ora.AddParameters(":pro_no", pro_no);
             ora.AddParameters(":status", dlvd_remark);
             return DataEntityBase<Process_D>.CreateInstances(ora.ExecuteDataTable());
