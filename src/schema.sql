@@ -1411,3 +1411,107 @@ left join (select d.pdc_0, d.pdc_1, d.pdc_2, d.pdc_3, d.pdc_4, d.fin_no, datedif
            from in_stk_d d join in_stk_m m on m.in_no = d.in_no
            group by d.pdc_0, d.pdc_1, d.pdc_2, d.pdc_3, d.pdc_4, d.fin_no) a
   on a.pdc_0 = s.pdc_0 and a.pdc_1 = s.pdc_1 and a.pdc_2 = s.pdc_2 and a.pdc_3 = s.pdc_3 and a.pdc_4 = s.pdc_4 and a.fin_no = s.fin_no;
+
+-- Sales orders per customer: one row per order with its total.
+create view view_loc_cst as
+select m.order_no as sheet_no, m.cst_order_no as cst_orde_no, m.dlv_date, c.sales_emp,
+       (select max(su.team_no) from sale_user su where su.user_no = c.sales_emp) as team_no,
+       m.cst_no, c.cst_abbr, sum(d.order_qty * d.price) as amount, m.ord_date as d_date, u.empnm
+from loc_orde_m m
+join loc_orde_d d on d.order_no = m.order_no
+join cst_mast c on c.cst_no = m.cst_no
+left join users u on u.empno = c.sales_emp
+group by m.order_no, m.cst_order_no, m.dlv_date, c.sales_emp, m.cst_no, c.cst_abbr, m.ord_date, u.empnm;
+
+-- Sales order lines with the order's date and customer.
+create view view_loc_product as
+select d.order_no as sheet_no, m.ord_date as d_date, m.cst_no, d.kind_no, d.pdc_0, d.pdc_1, d.pdc_2, d.pdc_3, d.pdc_4, d.fin_no,
+       d.order_qty as qty, d.price, d.order_qty * d.price as amount, d.dlvd_mark
+from loc_orde_d d join loc_orde_m m on m.order_no = d.order_no;
+
+-- Deliveries per customer: one row per delivery with its amount, cost and profit.
+create view view_loc_out_cst as
+select 'O' as code, m.dlv_no as sheet_no, c.sales_emp,
+       (select max(su.team_no) from sale_user su where su.user_no = c.sales_emp) as team_no,
+       m.dlv_date as d_date, m.cst_no, c.cst_abbr, sum(d.cost_amt) as cost_amt, sum(d.amount) as amount,
+       round(decode(sum(d.amount), 0, 0, (sum(d.amount) - sum(d.cost_amt)) / sum(d.amount)), 4) * 100 as profit_rate,
+       sum(d.amount) - sum(d.cost_amt) as profit, u.empnm
+from out_stk_m m
+join out_stk_d d on d.dlv_no = m.dlv_no
+join cst_mast c on c.cst_no = m.cst_no
+left join users u on u.empno = c.sales_emp
+group by m.dlv_no, c.sales_emp, m.dlv_date, m.cst_no, c.cst_abbr, u.empnm;
+
+-- Delivery lines with the delivery's date and customer.
+create view view_loc_out_product as
+select 'O' as code, m.dlv_no as sheet_no, c.sales_emp,
+       (select max(su.team_no) from sale_user su where su.user_no = c.sales_emp) as team_no,
+       m.dlv_date as d_date, m.dlv_date, m.cst_no, c.cst_abbr, d.pdc_0, d.pdc_1, d.pdc_2, d.pdc_3, d.pdc_4, d.fin_no,
+       d.qty, d.price, d.amount, d.amount as sum_amount, d.cost_amt, d.amount - d.cost_amt as profit,
+       round(decode(d.amount, 0, 0, (d.amount - d.cost_amt) / d.amount), 4) as profit_rate
+from out_stk_m m
+join out_stk_d d on d.dlv_no = m.dlv_no
+join cst_mast c on c.cst_no = m.cst_no;
+
+-- Customer returns per customer: one row per return with the delivery it returns.
+create view view_loc_back_cst as
+select 'R' as code, r.dlv_no as sheet_no, r.retn_no, c.sales_emp, r.cst_no, c.cst_abbr,
+       sum(d.amount) as amount, sum(d.cost_amt) as cost_amt, r.retn_date as d_date, u.empnm
+from cst_retn_m r
+join cst_retn_d d on d.retn_no = r.retn_no
+join cst_mast c on c.cst_no = r.cst_no
+left join users u on u.empno = c.sales_emp
+group by r.dlv_no, r.retn_no, c.sales_emp, r.cst_no, c.cst_abbr, r.retn_date, u.empnm;
+
+-- Sales order lines not yet delivered, and their orders.
+create view view_loc_undlvd_product as
+select * from loc_orde_d where dlvd_mark = 'N';
+
+create view view_loc_undlvd as
+select distinct m.order_no, m.cst_no
+from loc_orde_m m join loc_orde_d d on d.order_no = m.order_no
+where d.dlvd_mark = 'N';
+
+-- Purchase order lines with the order's date and vendor.
+create view view_pur_product as
+select m.pur_no as sheet_no, m.pur_date as d_date, m.ven_no, v.ven_abbr, d.pdc_0, d.pdc_1, d.pdc_2, d.pdc_3, d.pdc_4, d.fin_no,
+       d.pur_qty as qty, d.price, d.pur_qty * d.price as amount
+from purchase_m m
+join purchase_d d on d.pur_no = m.pur_no
+join ven_mast v on v.ven_no = m.ven_no;
+
+-- Goods received lines with the receipt's date and vendor.
+create view view_pur_in_product as
+select 'IN' as code, m.in_no as sheet_no, m.in_date as d_date, m.ven_no, v.ven_abbr, d.pdc_0, d.pdc_1, d.pdc_2, d.pdc_3, d.pdc_4, d.fin_no,
+       d.qty, d.price, d.amount
+from in_stk_m m
+join in_stk_d d on d.in_no = m.in_no
+join ven_mast v on v.ven_no = m.ven_no;
+
+-- Returns to vendors: one row per return with its amount.
+create view view_pur_back_ven as
+select 'RT' as code, r.retn_no as sheet_no, r.retn_date as d_date, r.ven_no, v.ven_abbr, sum(d.amount) as amount
+from ven_retn_m r
+join ven_retn_d d on d.retn_no = r.retn_no
+join ven_mast v on v.ven_no = r.ven_no
+group by r.retn_no, r.retn_date, r.ven_no, v.ven_abbr;
+
+-- Stock of each product against its safety level: on hand, open purchases and processing, and
+-- the open sales order lines; v_qty is what stays available.
+create view view_stk_warning as
+select i.pdc_0, i.pdc_1, i.pdc_2, i.pdc_3, i.pdc_4, i.fin_no, i.safe_qty, i.r_pdc_1000_wt as r_pdc_1000_kg,
+       nvl(s.qty, 0) as qty, nvl(p.purchase_qty, 0) as purchase_qty, nvl(x.process_qty, 0) as process_qty,
+       nvl(o.order_qty, 0) as order_qty, nvl(o.rsv_qty, 0) as rsv_qty, nvl(o.stockup_qty, 0) as stockup_qty, nvl(o.dlvd_qty, 0) as dlvd_qty,
+       nvl(s.qty, 0) + nvl(p.purchase_qty, 0) + nvl(x.process_qty, 0) - nvl(o.rsv_qty, 0) as v_qty
+from pdc_info i
+left join stk_m s on s.pdc_0 = i.pdc_0 and s.pdc_1 = i.pdc_1 and s.pdc_2 = i.pdc_2 and s.pdc_3 = i.pdc_3 and s.pdc_4 = i.pdc_4 and s.fin_no = i.fin_no
+left join (select pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no, sum(pur_qty - in_qty + retn_qty) as purchase_qty
+           from purchase_d where over_mark is null group by pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no) p
+  on p.pdc_0 = i.pdc_0 and p.pdc_1 = i.pdc_1 and p.pdc_2 = i.pdc_2 and p.pdc_3 = i.pdc_3 and p.pdc_4 = i.pdc_4 and p.fin_no = i.fin_no
+left join (select pdc_0, pdc_1, pdc_2, new_pdc_3 as pdc_3, pdc_4, new_fin_no as fin_no, sum(pro_qty - dlvd_qty - stockup_qty) as process_qty
+           from process_d where dlvd_mark = 'N' group by pdc_0, pdc_1, pdc_2, new_pdc_3, pdc_4, new_fin_no) x
+  on x.pdc_0 = i.pdc_0 and x.pdc_1 = i.pdc_1 and x.pdc_2 = i.pdc_2 and x.pdc_3 = i.pdc_3 and x.pdc_4 = i.pdc_4 and x.fin_no = i.fin_no
+left join (select pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no, sum(order_qty) as order_qty, sum(rsv_qty) as rsv_qty,
+                  sum(stockup_qty) as stockup_qty, sum(dlvd_qty) as dlvd_qty
+           from loc_orde_d where dlvd_mark = 'N' group by pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no) o
+  on o.pdc_0 = i.pdc_0 and o.pdc_1 = i.pdc_1 and o.pdc_2 = i.pdc_2 and o.pdc_3 = i.pdc_3 and o.pdc_4 = i.pdc_4 and o.fin_no = i.fin_no;

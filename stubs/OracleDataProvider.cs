@@ -102,6 +102,9 @@ namespace DataProvider
             sql = Regex.Replace(sql, @"\binstr\(\s*((?:[^(),]|\([^()]*\))+),\s*((?:[^(),]|\([^()]*\))+),\s*1\s*\)", "instr($1, $2)", RegexOptions.IgnoreCase);
             // A number run into the keyword that follows it: "total > 0order by".
             sql = Regex.Replace(sql, @"(?<=[\s=<>]\d+)(?=order\s+by\b)", " ", RegexOptions.IgnoreCase);
+            // Full-width punctuation and "< =", which Oracle reads as the plain forms.
+            sql = sql.Replace('，', ',').Replace('（', '(').Replace('）', ')');
+            sql = Regex.Replace(sql, @"([<>])\s+=", "$1=");
             // delete <table> where ... without from.
             sql = Regex.Replace(sql, @"\bdelete\s+(?!from\b)", "delete from ", RegexOptions.IgnoreCase);
             // v$session's serial# (# starts a comment in MariaDB) and Oracle's way to end a session.
