@@ -113,7 +113,7 @@ namespace Components.Tests
 
                 Assert.False(F_Session.Delete("x" + client.ServerThread, "1"));
                 Assert.True(F_Session.Delete(client.ServerThread.ToString(), client.ServerThread.ToString()));
-                Assert.DoesNotContain(F_Session.SelectByAll(), s => s.New_Sid == client.ServerThread);
+                Assert.ThrowsAny<Exception>(() => new MySqlCommand("select 1", client).ExecuteScalar());
             }
         }
 

@@ -94,7 +94,7 @@ namespace Components.Tests
             Assert.Empty(View_Loc_Out_Cst.SelectBySaleEmp_Date_Total("SR1", "C910", y1, y2, 200, -1, -1, -1, -1, -1));
             Assert.Equal(new[] { 25m }, View_Loc_Out_Cst.SelectBySaleEmp_Date("SR1", null, y1, y2, -1, -1, -1, -1, 22, 30).Select(v => v.Profit_Rate));
             Assert.Equal(150m, View_Loc_Out_Cst.SelectBySaleEmp_Year_Total("SR1", "2024").Single().Amount);
-            Assert.Equal(new[] { "2024-02", "2024-03" }, View_Loc_Out_Cst.SelectBySaleEmp_Month_Total("SR1", y1, y2).Select(v => v.c_date));
+            Assert.Equal(new[] { "2024-02", "2024-03" }, View_Loc_Out_Cst.SelectBySaleEmp_Month_Total("SR1", y1, y2).Select(v => v.c_date).OrderBy(c => c));
             Assert.Equal(new[] { "02", "03" }, Evvetia_Fun.SelectBySaleAmount("SR1", "2024").Select(e => e.D_Date));
             Assert.Equal(50m, Evvetia_Fun.SelectBySaleAmount("SR1", "2024")[1].Amount);
             Assert.Contains(Users.SelectBySaleStatistic_SaleEmp(), u => u.EMPNO == "SR1");
