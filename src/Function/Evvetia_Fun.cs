@@ -1736,7 +1736,7 @@ namespace Components.Function
         public static bool FormReOpen(string name)
         {
             FormCollection f =  Application.OpenForms;
-            // This local hides the instance field Count.
+            // This local hides the instance property Count.
             int Count = 0;
             foreach (Form o in f)
             {
