@@ -109,7 +109,7 @@ create table car_mast (
   primary key (car_name)
 );
 create table chk_c (
-  chk_date number(18,4),
+  chk_date date,
   chk_no varchar2(200),
   process varchar2(200)
 );

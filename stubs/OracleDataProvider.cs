@@ -98,6 +98,8 @@ namespace DataProvider
             // Oracle's date arithmetic in days: trunc(kimdate) - 10, and date1 - date2.
             sql = Regex.Replace(sql, @"(trunc\(kimdate\(\)\))\s*-\s*(\d+)", "$1 - interval $2 day", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"(\w+\.\w+_date)\s*-\s*(kimdate\(\)|\w+\.\w+_date)", "timestampdiff(second, $2, $1) / 86400", RegexOptions.IgnoreCase);
+            // Oracle's ascii gives a multi-byte character's whole code; MariaDB's ord does, its ascii the first byte.
+            sql = Regex.Replace(sql, @"\bascii\(", "ord(", RegexOptions.IgnoreCase);
             // Three-argument instr(a, b, 1): MariaDB's instr takes two.
             sql = Regex.Replace(sql, @"\binstr\(\s*((?:[^(),]|\([^()]*\))+),\s*((?:[^(),]|\([^()]*\))+),\s*1\s*\)", "instr($1, $2)", RegexOptions.IgnoreCase);
             // A number run into the keyword that follows it: "total > 0order by".

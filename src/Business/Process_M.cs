@@ -22,7 +22,7 @@ namespace Components.Business
        public Process_M(DataTable table, int rowIndex)
            : base(table, rowIndex)
        {
-           ven_mast = Ven_Mast.SelectByVenNo((string)table.Rows[rowIndex]["Ven_No"]);
+           ven_mast = Ven_Mast.SelectByVenNo(table.Rows[rowIndex]["Ven_No"] as string);
        }
 
        public string Pro_No { get; set; }

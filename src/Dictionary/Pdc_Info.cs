@@ -348,7 +348,7 @@ namespace Components.Dictionary
         public static Pdc_Info SelectByPdc123456(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
             IDataProvider idp = Pdc_Info.CreateOracleHQ();
-            idp.Sql = "select barcode,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,acc_kind_no,unit,box_per_keg,qty_per_box,r_pdc_1000_wt,pro_loss_rate,warp_up,warp_down,quote_price,mart_rebate,stop_yn,edit_date,edit_emp,buy_price,procode,qty_per_wrap,sale_unit,sale_qty from pdc_info where pdc_0 = :pdc_0 and " +
+            idp.Sql = "select barcode as bar_code,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,acc_kind_no,unit,box_per_keg,qty_per_box,r_pdc_1000_wt,pro_loss_rate,warp_up,warp_down,quote_price,mart_rebate,stop_yn,edit_date,edit_emp,buy_price,procode,qty_per_wrap,sale_unit,sale_qty from pdc_info where pdc_0 = :pdc_0 and " +
                 "  pdc_1 = :pdc_1 and " +
                 "  pdc_2 = :pdc_2 and" +
                 "  pdc_3 = :pdc_3 and" +
@@ -368,7 +368,7 @@ namespace Components.Dictionary
             IDataProvider idp = Pdc_Info.CreateOracleHQ();
             // Sorted by the full key. Each row then triggers its own related-record lookups in the
             // constructor.
-            idp.Sql = "select barcode,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,acc_kind_no,unit,box_per_keg,qty_per_box,r_pdc_1000_wt,pro_loss_rate,warp_up,warp_down,quote_price,mart_rebate,stop_yn,edit_date,edit_emp,buy_price,procode,qty_per_wrap,sale_unit,sale_qty from pdc_info order by pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no";
+            idp.Sql = "select barcode as bar_code,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,acc_kind_no,unit,box_per_keg,qty_per_box,r_pdc_1000_wt,pro_loss_rate,warp_up,warp_down,quote_price,mart_rebate,stop_yn,edit_date,edit_emp,buy_price,procode,qty_per_wrap,sale_unit,sale_qty from pdc_info order by pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no";
             return Pdc_Info.CreateInstances(idp.ExecuteDataTable());
         }
         /// <summary>
@@ -379,7 +379,7 @@ namespace Components.Dictionary
         {
             IDataProvider idp;
             idp = Pdc_Info.CreateOracleHQ();
-            idp.Sql = "select barcode,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,acc_kind_no,unit,box_per_keg,qty_per_box,r_pdc_1000_wt,pro_loss_rate,warp_up,warp_down,quote_price,mart_rebate,stop_yn,edit_date,edit_emp,buy_price,procode,qty_per_wrap,sale_unit,sale_qty from pdc_info where pdc_0 = :pdc_0 and " +
+            idp.Sql = "select barcode as bar_code,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,acc_kind_no,unit,box_per_keg,qty_per_box,r_pdc_1000_wt,pro_loss_rate,warp_up,warp_down,quote_price,mart_rebate,stop_yn,edit_date,edit_emp,buy_price,procode,qty_per_wrap,sale_unit,sale_qty from pdc_info where pdc_0 = :pdc_0 and " +
                 "  pdc_1 = :pdc_1 and " +
                 "  pdc_2 = :pdc_2 and" +
                 "  pdc_3 = :pdc_3 and" +
@@ -401,7 +401,7 @@ namespace Components.Dictionary
         public static Pdc_Info SelectByPartNo(string Part_No)
         {
             IDataProvider idp = Pdc_Info.CreateOracleHQ();
-            idp.Sql = "select barcode,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,acc_kind_no,unit,box_per_keg,qty_per_box,r_pdc_1000_wt,pro_loss_rate,warp_up,warp_down,quote_price,mart_rebate,stop_yn,edit_date,edit_emp,buy_price,procode,qty_per_wrap,sale_unit,sale_qty from pdc_info where pdc_part_no = :part_no";
+            idp.Sql = "select barcode as bar_code,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,acc_kind_no,unit,box_per_keg,qty_per_box,r_pdc_1000_wt,pro_loss_rate,warp_up,warp_down,quote_price,mart_rebate,stop_yn,edit_date,edit_emp,buy_price,procode,qty_per_wrap,sale_unit,sale_qty from pdc_info where pdc_part_no = :part_no";
             idp.AddParameters(":part_no", Part_No);
             var list = Pdc_Info.CreateInstance(idp.ExecuteDataTable());
             return list;

@@ -32,13 +32,13 @@ namespace Components.Finance
         }
         /// <summary>
         /// Calls the database function sf_finstock_computer. Its return value is never read; the
-        /// result is true only when the provider reports exactly one affected row.
+        /// result is true when the select returns its one row.
         /// </summary>
         public static bool Finstock()
         {
             IDataProvider provider = CreateOracleProvider();
             provider.Sql = "select sf_finstock_computer from dual";
-            return provider.ExecuteNonQuery() == 1;
+            return provider.ExecuteDataTable().Rows.Count == 1;
     }
     }
 }

@@ -169,9 +169,8 @@ namespace Components.Function
              else
                  strValue = ConvertDigit(str);
 
-             // Drops a trailing 零 left by a group whose last digits are zero, so 100 ends as 壹佰
-             // rather than 壹佰零. Only the end of the whole string is checked, not the end of each
-             // group.
+             // ConvertDigit drops each group's trailing 零, so 100 ends as 壹佰 rather than 壹佰零.
+             // A 零 left here at the end comes from a group of four zeros after 萬 or 億.
              iLen = strValue.Length;
              if (iLen >= 2)
              {
@@ -260,6 +259,9 @@ namespace Components.Function
              // ones digit. 120 becomes 壹佰贰拾 and 10 becomes 壹拾.
              strValue = strValue.Replace("拾零", "拾");
              iLen = strValue.Length;
+             // A group that ends in zeros drops its trailing 零 before 萬 or 億 is added.
+             if (iLen > 1 && strValue.EndsWith("零"))
+                 strValue = strValue.Substring(0, iLen - 1);
 
              return strValue;
          }
@@ -671,7 +673,7 @@ namespace Components.Function
         public static decimal req_qty(Pdc_Info pi, string status)
         {
             // No matching requisition rows gives a null instance, which counts as zero.
-            Evvetia_Fun kf = SelectByPrdNo_Status(pi.wir_kind.Kind_No, pi.pdc_kind.Pdc_1, pi.pdc_size.Pdc_2, pi.pdc_size.Pdc_3, pi.pdc_size.Pdc_4, pi.fin_mast.Fin_No, "P");
+            Evvetia_Fun kf = SelectByPrdNo_Status(pi.wir_kind.Kind_No, pi.pdc_kind.Pdc_1, pi.pdc_size.Pdc_2, pi.pdc_size.Pdc_3, pi.pdc_size.Pdc_4, pi.fin_mast.Fin_No, status);
             return (kf == null) ? decimal.Zero : kf.Req_Qty;
         }
         #endregion

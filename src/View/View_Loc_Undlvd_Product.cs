@@ -173,7 +173,7 @@ namespace Components.View
             // keeping the item order of the order. Each row carries the ordered, delivered,
             // stocked-up, returned, reserved, purchased, processed, produced and moved quantities
             // of one item.
-            pv.Sql = "select kind_no,order_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,r_pdc_1000_kg,order_qty,dlvd_qty,price,dlvd_mark,sale_cost,stockup_qty,retn_qty,rsv_qty,rsv_date,purchase_qty,process_qty,produce_qty,move_qty,move_date,move_stock,quote_no,pdc_no,remarks from view_loc_undlvd_product where order_no = :order_no order by kind_no";
+            pv.Sql = "select kind_no,order_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,r_pdc_1000_kg,order_qty,dlvd_qty,price,dlvd_mark,sale_cost,stockup_qty,retn_qty,rsv_qty,rsv_date,purchase_qty,process_qty,produce_qty,move_qty,move_date,move_stock,quote_no,pdc_no,remarks as remark from view_loc_undlvd_product where order_no = :order_no order by kind_no";
             // Unlike View_Loc_Stk.SelectByOrderNo, the number is compared directly rather than
             // passed through p_view_param.
             pv.AddParameters(":order_no", orderno);

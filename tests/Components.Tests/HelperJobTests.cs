@@ -17,6 +17,10 @@ namespace Components.Tests
             Assert.Equal("壹佰圆整", Evvetia_Fun.ConvertSum("100"));
             Assert.Equal("壹仟贰佰叁拾肆萬伍仟陆佰柒拾捌圆整", Evvetia_Fun.ConvertSum("12345678"));
             Assert.Equal("壹佰億圆整", Evvetia_Fun.ConvertSum("10000000000"));
+            Assert.Equal("壹佰萬圆整", Evvetia_Fun.ConvertSum("1000000"));
+            Assert.Equal("壹仟贰佰萬圆整", Evvetia_Fun.ConvertSum("12000000"));
+            Assert.Equal("壹佰萬零伍佰圆整", Evvetia_Fun.ConvertSum("1000500"));
+            Assert.Equal("壹億贰仟萬圆整", Evvetia_Fun.ConvertSum("120000000"));
             Assert.Equal("输入的不是正数字！", Evvetia_Fun.ConvertSum("0"));
             Assert.Equal("输入的不是正数字！", Evvetia_Fun.ConvertSum("abc"));
             Assert.Equal("数字太大，无法换算，请输入一万亿元以下的金额", Evvetia_Fun.ConvertSum("1000000000000"));

@@ -28,7 +28,8 @@ namespace Components.Tests
             Assert.Equal("E2", Process_M.SelectByProNo("PR800").Approve_Emp);
             Assert.Single(Process_M.SelectByStatus("Y"), p => p.Pro_No == "PR800");
             Assert.Single(Process_M.SelectByDateStatus(DateTime.Today, DateTime.Today, "Y"), p => p.Pro_No == "PR800");
-            Assert.DoesNotContain(Process_M.SelectByStatus_UnVen("Y"), p => p.Pro_No == "PR800");
+            Db.Exec("insert into process_m(pro_no,confirm_mark) values('PR801','Y')");
+            Assert.Equal("PR801", Process_M.SelectByStatus_UnVen("Y").Single().Pro_No);
             Assert.Contains(Process_M.SelectByAll(), p => p.Pro_No == "PR800");
             line.Dlvd_Mark = "N"; line.Dlvd_Qty = 3; line.StockUp_Qty = 0;
             Assert.True(Process_D.Update_Rool(provider, line));

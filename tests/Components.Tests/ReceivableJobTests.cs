@@ -80,7 +80,7 @@ namespace Components.Tests
             Assert.Equal(25m, aging.M60);
             Assert.Equal(0m, aging.M90);
             Assert.Equal(7m, aging.M100);
-            Fin_Cst_Stock.Finstock();
+            Assert.True(Fin_Cst_Stock.Finstock());
 
             Cust_Account_D s2 = Cust_Account_D.SelectBySheetNo("S2");
             s2.Check_Mark = "Y"; s2.Fee_Mark = "F"; s2.Pay_Date = DateTime.Today;

@@ -67,7 +67,7 @@ namespace Components.Tests
             var order = new Loc_Orde_M { Order_No = "SR-O1", cst_mast = cst, Confirm_Mark = "Y", Pay_Days = 0, Dlv_Days = 0 };
             Assert.True(Loc_Orde_M.Insert_Rool(provider, order));
             foreach (var kind in new[] { 1m, 2m })
-                Assert.True(Loc_Orde_D.Insert_Rool(provider, new Loc_Orde_D { loc_orde_m = order, Kind_No = kind, wir_kind = pi.wir_kind, pdc_kind = pi.pdc_kind, pdc_size = pi.pdc_size, fin_mast = pi.fin_mast, Order_Qty = 10, Price = 3 }));
+                Assert.True(Loc_Orde_D.Insert_Rool(provider, new Loc_Orde_D { loc_orde_m = order, Kind_No = kind, wir_kind = pi.wir_kind, pdc_kind = pi.pdc_kind, pdc_size = pi.pdc_size, fin_mast = pi.fin_mast, Order_Qty = 10, Price = 3, Remarks = "line " + kind }));
             Assert.True(Loc_Orde_D.Update_dlvdmark("SR-O1"));
             DateTime d1 = DateTime.Today.AddDays(-1), d2 = DateTime.Today.AddDays(1);
             Assert.Equal(60m, View_Loc_Cst.SelectBySaleEmp_Date_Total("SR1", "C910", d1, d2).Single().Amount);
@@ -77,7 +77,7 @@ namespace Components.Tests
             Assert.Equal("1", View_Loc_Cst.SelectBylocStatus("SR1", "C910", d1, d2, "", "1", "", 0, 100).Single().state);
             Assert.Empty(View_Loc_Cst.SelectBylocStatus("SR1", "C910", d1, d2, "0", "", "2", -1, -1));
             Assert.Single(View_Loc_Undlvd.SelectByAll(), v => v.Order_No == "SR-O1");
-            Assert.Equal(2m, View_Loc_Undlvd_Product.SelectByOrderNo("SR-O1").Single().Kind_No);
+            Assert.Equal("line 2", View_Loc_Undlvd_Product.SelectByOrderNo("SR-O1").Single().Remark);
             Db.Exec("update loc_orde_d set dlvd_mark = '*' where order_no = 'SR-O1'");
             Assert.Equal("2", View_Loc_Cst.SelectBylocStatus(null, "C910", d1, d2, "2", "", "", -1, -1).Single().state);
             Assert.DoesNotContain(View_Loc_Undlvd.SelectByAll(), v => v.Order_No == "SR-O1");

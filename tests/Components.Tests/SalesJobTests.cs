@@ -121,7 +121,8 @@ namespace Components.Tests
 
             head.Dlv_No = "DV602";
             Assert.True(Out_Stk_M.Insert_Rool(provider, head));
-            Assert.True(Out_Stk_D.Insert_Rool(provider, new Out_Stk_D { out_stk_m = head, wir_kind = pi.wir_kind, pdc_kind = pi.pdc_kind, pdc_size = pi.pdc_size, fin_mast = pi.fin_mast, Qty = 1, Price = 4 }));
+            Assert.True(Out_Stk_D.Insert_Rool(provider, new Out_Stk_D { out_stk_m = head, Pdc_0 = "DLW", Pdc_1 = "DLP", Pdc_2 = "DL2", Pdc_3 = "DL3", Pdc_4 = "DL4", Fin_No = "DLF", Qty = 1, Price = 4 }));
+            Assert.Equal(4m, Out_Stk_D.SelectByDlvNo_PdcInfo("DV602", pi).Price);
             Assert.True(Out_Stk_C.Insert_Rool(provider, new Out_Stk_C { out_stk_m = head, Process = "Y" }));
             head.Discard = "D"; head.CheckOut_Date = DateTime.Today.AddDays(20);
             Assert.True(Out_Stk_M.Update_Rool(provider, head));

@@ -29,10 +29,12 @@ namespace Components.Tests
             Assert.True(Stk_D.Insert_Rool(provider, StoreRow(pi, "销1", 20)));
             Assert.True(Stk_D.Insert_Rool(provider, StoreRow(pi, "A1", 70)));
             Db.Exec("insert into stk_req_d(req_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,req_qty,status) values('USR','USW','USP','US2','US3','US4','USF',10,'P')");
+            Db.Exec("insert into stk_req_d(req_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,req_qty,status) values('USS','USW','USP','US2','US3','US4','USF',4,'S')");
             Db.Exec("insert into stk_down_d(down_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,prepare_qty,status) values('USD','USW','USP','US2','US3','US4','USF',5,'N')");
             Assert.Equal(100m, Evvetia_Fun.sm_qty(pi));
             Assert.Equal(20m, Evvetia_Fun.sd_qty(pi));
             Assert.Equal(10m, Evvetia_Fun.req_qty(pi, "P"));
+            Assert.Equal(4m, Evvetia_Fun.req_qty(pi, "S"));
             Assert.Equal(5m, Evvetia_Fun.down_qty(pi));
             Assert.Equal(35m, Evvetia_Fun.Use_Stk(pi));
             Assert.Equal(10m, Evvetia_Fun.SelectByPrdNo_Status("USW", "USP", "US2", "US3", "US4", "USF", "P").Req_Qty);
@@ -50,7 +52,9 @@ namespace Components.Tests
             Assert.True(Stk_D.Insert_Rool(provider, StoreRow(pi, "A1", 7)));
             Assert.True(Stk_D.Insert_Rool(provider, StoreRow(pi, "B1", 5)));
             Assert.True(Stk_D.Update_Rool(provider, StoreRow(pi, "B1", 4)));
+            Assert.True(Stk_D.Insert_Rool(provider, StoreRow(pi, "备2", 6)));
             Assert.Equal(11m, Stk_D.SelectByStore_Nor_Qty(pi).Qty);
+            Assert.True(Stk_D.Delete(StoreRow(pi, "备2", 0)));
             Assert.Equal(7m, Stk_D.SelectByStore_SumQty(pi, "A").Qty);
             Assert.Single(Stk_D.SelectByStore_Qty(pi, "B"));
             Assert.Equal(4m, Stk_D.SelectByPrd_Store(pi, "B1").Qty);

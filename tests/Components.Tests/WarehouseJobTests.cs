@@ -95,6 +95,7 @@ namespace Components.Tests
             Assert.True(Chk_M.Insert_Rool(provider, take));
             Assert.True(Chk_D.Insert_Rool(provider, new Chk_D { chk_m = take, Pdc_0 = "KW", Pdc_1 = "KP", Pdc_2 = "K2", Pdc_3 = "K3", Pdc_4 = "K4", Fin_No = "KF", Store_No = "A1", Stk_Qty = 10, Chk_Qty = 8, Err_Qty = -2, Price = 3, Err_Amount = -6 }));
             Assert.True(Chk_C.Insert_Rool(provider, new Chk_C { chk_m = take, Process = "N" }));
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(Db.Scalar("select chk_date from chk_c where chk_no = 'CK1'")).Date);
             Assert.Equal(-6m, Chk_D.SelectByChkNo("CK1").Single().Err_Amount);
             Assert.Single(Chk_M.SelectByStatus("N"), c => c.Chk_No == "CK1");
             Assert.Single(Chk_M.SelectByStatus_Date("N", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)), c => c.Chk_No == "CK1");
