@@ -55,6 +55,7 @@ namespace Components.Tests
             Assert.Equal("PC2", Pdc_Info.SelectByW_P_P_F(pi.wir_kind, pi.pdc_kind, pi.pdc_size, pi.fin_mast).pdc_size.Pdc_2);
             Assert.Contains(Pdc_Info.SelectByAll(), p => p.fin_mast.Fin_No == "PCF");
             Db.Exec("update pdc_info set pdc_part_no = 'PART-PC', barcode = '690123' where pdc_0 = 'PCW'");
+            Assert.Equal("PCP", Pdc_Info.SelectByPartNo("PART-PC").pdc_kind.Pdc_1);
             Assert.Equal("690123", Pdc_Info.SelectByPartNo("PART-PC").Bar_Code);
 
             pi.Stop_Yn = "Y";

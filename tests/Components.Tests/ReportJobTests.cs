@@ -77,6 +77,7 @@ namespace Components.Tests
             Assert.Equal("1", View_Loc_Cst.SelectBylocStatus("SR1", "C910", d1, d2, "", "1", "", 0, 100).Single().state);
             Assert.Empty(View_Loc_Cst.SelectBylocStatus("SR1", "C910", d1, d2, "0", "", "2", -1, -1));
             Assert.Single(View_Loc_Undlvd.SelectByAll(), v => v.Order_No == "SR-O1");
+            Assert.Equal(2m, View_Loc_Undlvd_Product.SelectByOrderNo("SR-O1").Single().Kind_No);
             Assert.Equal("line 2", View_Loc_Undlvd_Product.SelectByOrderNo("SR-O1").Single().Remark);
             Db.Exec("update loc_orde_d set dlvd_mark = '*' where order_no = 'SR-O1'");
             Assert.Equal("2", View_Loc_Cst.SelectBylocStatus(null, "C910", d1, d2, "2", "", "", -1, -1).Single().state);
