@@ -1334,9 +1334,6 @@ create table wir_kind (
   primary key (kind_no)
 );
 
--- Team.SelectBySectName reads the sections under this name.
-create view section as select sectno, sectname, deptno from dept_section;
-
 -- The order number that view_loc_stk shows, set by the caller's p_view_param.set_orderno in the
 -- same statement.
 delimiter //

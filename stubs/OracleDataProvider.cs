@@ -104,14 +104,14 @@ namespace DataProvider
             sql = Regex.Replace(sql, @"\binstr\(\s*((?:[^(),]|\([^()]*\))+),\s*((?:[^(),]|\([^()]*\))+),\s*1\s*\)", "instr($1, $2)", RegexOptions.IgnoreCase);
             // A number run into the keyword that follows it: "total > 0order by".
             sql = Regex.Replace(sql, @"(?<=[\s=<>]\d+)(?=order\s+by\b)", " ", RegexOptions.IgnoreCase);
-            // Full-width punctuation and "< =", which Oracle reads as the plain forms.
-            sql = sql.Replace('，', ',').Replace('（', '(').Replace('）', ')');
+            // A full-width comma and "< =", which Oracle reads as the plain forms.
+            sql = sql.Replace('，', ',');
             sql = Regex.Replace(sql, @"([<>])\s+=", "$1=");
             // delete <table> where ... without from.
             sql = Regex.Replace(sql, @"\bdelete\s+(?!from\b)", "delete from ", RegexOptions.IgnoreCase);
             // v$session's serial# (# starts a comment in MariaDB) and Oracle's way to end a session.
             sql = sql.Replace("serial#", "\"serial#\"");
-            sql = Regex.Replace(sql, @"^\s*alter\s+system\s+kill\s+session\s+'(\d+)\s*,\s*\d+'\s*(immediate)?\s*;?\s*$", "kill $1", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"^\s*alter\s+system\s+kill\s+session\s+'(\d+)\s*,\s*\d+'\s*(immediate)?\s*$", "kill $1", RegexOptions.IgnoreCase);
             // Column names that MariaDB's Oracle mode reserves and Oracle does not.
             sql = Regex.Replace(sql, @"(?<![\w""@])(package|return|year_month)(?![\w""(])", "\"$1\"", RegexOptions.IgnoreCase);
             return sql;
@@ -231,9 +231,7 @@ namespace DataProvider
                 else if (c == '\'' || c == '"') quote = c;
                 else if (c == ':')
                 {
-                    // Oracle also takes ": name" with spaces after the colon.
                     int name = i + 1;
-                    while (name < sql.Length && sql[name] == ' ') name++;
                     int end = name;
                     while (end < sql.Length && (char.IsLetterOrDigit(sql[end]) || sql[end] == '_')) end++;
                     if (end > name && parameters.ContainsKey(sql.Substring(name, end - name))) { c = '@'; i = name - 1; }

@@ -63,10 +63,9 @@ namespace Components.Business
         public static Boolean Update(Cst_Mast_D md)
         {
             IDataProvider provider = CreateOracleProvider();
-            // The WHERE clause is on cst_no only, so every address of that customer gets the same
-            // dlv_addr. The method returns true only when the customer had exactly one address
-            // row.
-            provider.Sql = "update cst_mast_d set dlv_addr = :dlv_addr where cst_no = :cst_no";
+            // md names no old address, so the row changes only when the customer has exactly one
+            // address; otherwise nothing changes and the method returns false.
+            provider.Sql = "update cst_mast_d set dlv_addr = :dlv_addr where cst_no = :cst_no and (select count(*) from cst_mast_d where cst_no = :cst_no) = 1";
             provider.AddParameters(":cst_no", md.cst_mast.Cst_No);
             provider.AddParameters(":dlv_addr", md.Dlv_Addr);
             return provider.ExecuteNonQuery() == 1;

@@ -134,7 +134,7 @@ namespace Components.Business
             IDataProvider ora = Cst_Quote_D.CreateOracleProvider();
             // Lists open lines that have no purchasing sheet yet. They are ordered by quote and
             // then by the product fields, so identical products within one quote sit together.
-            ora.Sql = "select quote_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,pdc_name,quote_qty,r_pdc_1000_wt,process_qty,process_price,process_days,ven_no,pdc_no,sheet_no from cst_quote_d where status = 'O' and sheet_no is null order by quote_no,pdc_1,pdc_2,pdc_3,pdc_4,fin_no ";
+            ora.Sql = "select quote_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,pdc_name,quote_qty,r_pdc_1000_wt,process_qty,process_price,process_days,ven_no,pdc_no,sheet_no from cst_quote_d where status = 'O' and sheet_no is null order by quote_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no ";
             return DataEntityBase<Cst_Quote_D>.CreateInstances(ora.ExecuteDataTable());
         }
     }

@@ -187,8 +187,10 @@ namespace Components.Business
             // Unlike the day-based range above, this compares date_time with full time of day. The
             // inner joins drop entries whose cst_no has no cst_mast row or whose edit_emp has no
             // users row.
-            ora.Sql = "select d.cst_no,c.cst_abbr,d.pay_date,d.date_time,d.account_state,d.sheet_no,d.amount,d.edit_emp,u.empnm from cust_account_d d,cst_mast c,users u where date_time between :d1 and :d2 and d.account_state = :a1  and d.cst_no = c.cst_no  and d.edit_emp = u.empno  order by date_time";
-            ora.AddParameters(":a1", a3);
+            ora.Sql = "select d.cst_no,c.cst_abbr,d.pay_date,d.date_time,d.account_state,d.sheet_no,d.amount,d.edit_emp,u.empnm from cust_account_d d,cst_mast c,users u where date_time between :d1 and :d2 and d.account_state in (:a1,:a2,:a3)  and d.cst_no = c.cst_no  and d.edit_emp = u.empno  order by date_time";
+            ora.AddParameters(":a1", a1);
+            ora.AddParameters(":a2", a2);
+            ora.AddParameters(":a3", a3);
             ora.AddParameters(":d1", d1);
             ora.AddParameters(":d2", d2);
             return DataEntityBase<Cust_Account_D>.CreateInstances(ora.ExecuteDataTable());

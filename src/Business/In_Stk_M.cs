@@ -222,8 +222,7 @@ namespace Components.Business
         {
             IDataProvider ora = CreateOracleProvider();
             // Returns posted, confirmed receipts that have no vend_invoice row for this vendor.
-            // Under NOT IN, one null sheet_no among that vendor's invoices makes the test unknown
-            // for every receipt, and the list comes back empty.
+            // Null sheet_no values are left out of the NOT IN list, which one null would empty.
             ora.Sql = " select m.ven_no,m.voucher_no,m.in_no,m.in_date,sum(d.amount) as sum_amount"
                 + " from in_stk_m m ,in_stk_d d"
                 + " where m.in_no = d.in_no"
@@ -233,7 +232,7 @@ namespace Components.Business
                 + " and m.voucher_no is not null"
                 + " and m.in_no"
                 + " not in"
-                + "(select sheet_no from vend_invoice where ven_no = :ven_no)"
+                + "(select sheet_no from vend_invoice where ven_no = :ven_no and sheet_no is not null)"
                 + " group by m.in_no,m.in_date,m.ven_no,m.voucher_no"
                 + " order by m.in_date";
             ora.AddParameters(":ven_no", ven_no);

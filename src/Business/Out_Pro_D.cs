@@ -229,12 +229,12 @@ namespace Components.Business
         /// Finds confirmed, still open delivery lines whose yarn some processing line turns into
         /// the requested spec. The join matches the delivered spec against the line's old pdc_3 and
         /// fin_no, and the parameters against its new ones. Lines of every processing order are
-        /// returned.
+        /// returned, each once however many processing lines match it.
         /// </summary>
         public static List<Out_Pro_D> SelectByUnInput_ProNo(Public.Pdc_Info_Detail m)
         {
             IDataProvider ora = CreateOracleProvider();
-            ora.Sql = "select "
+            ora.Sql = "select distinct "
                  + "m.dlv_no,"
                  + "d.pdc_0,d.pdc_0,"
                  + "d.pdc_1,d.pdc_2,"

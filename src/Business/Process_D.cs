@@ -294,7 +294,7 @@ namespace Components.Business
                      " from out_pro_d d,out_pro_m m,process_d p where d.over_mark is null and  "+
                      "m.dlv_no=d.dlv_no and "+
                      "p.pdc_0=d.pdc_0 and p.pdc_1=d.pdc_1 and p.pdc_2=d.pdc_2 and p.old_pdc_3=d.pdc_3 and"+
-                     " p.pdc_4=d.pdc_4 and p.old_fin_no=d.fin_no and p.pro_no=m.pro_no"+ sql;
+                     " p.pdc_4=d.pdc_4 and p.old_fin_no=d.fin_no and p.pro_no=m.pro_no "+ sql;
            // Each value is bound only when sun_sql has put its placeholder in the text, so these
            // checks must stay in step with the ones in sun_sql.
            if (pdc_0 != "") ora.AddParameters(":pdc_0", pdc_0);

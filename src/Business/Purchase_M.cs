@@ -163,6 +163,9 @@ namespace Components.Business {
             var ora = CreateOracleProvider();
             if (null == over_mark) {
                 ora.Sql = "select distinct m.pur_no,m.ven_no from purchase_m m,purchase_d d where m.pur_no = d.pur_no and m.confirm_mark = 'Y' and d.over_mark is null order by pur_no desc";
+            } else {
+                ora.Sql = "select distinct m.pur_no,m.ven_no from purchase_m m,purchase_d d where m.pur_no = d.pur_no and m.confirm_mark = 'Y' and d.over_mark = :over_mark order by pur_no desc";
+                ora.AddParameters(":over_mark", over_mark);
             }
             return CreateInstances(ora.ExecuteDataTable());
         }

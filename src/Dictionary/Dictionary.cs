@@ -1378,7 +1378,7 @@ namespace Components.Dictionary
         public static System.Collections.Generic.List<Team> SelectBySectName(string sectname)
         {
             IDataProvider oraHQ = CreateOracleHQ();
-            oraHQ.Sql = "select t.teamno,t.sectno,t.teamname from team t,section s where t.sectno = s.sectno and s.sectname = :sectname";
+            oraHQ.Sql = "select t.teamno,t.sectno,t.teamname from team t,dept_section s where t.sectno = s.sectno and s.sectname = :sectname";
             oraHQ.AddParameters(":sectname", sectname);
 
             return DataProvider.Entity.DataEntityBase<Components.Dictionary.Team>.CreateInstances(oraHQ.ExecuteDataTable());

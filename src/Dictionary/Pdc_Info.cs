@@ -265,15 +265,15 @@ namespace Components.Dictionary
         }
 
         /// <summary>
-        /// Builds a condition with no leading "where". Only the pdc_0 fragment lacks a leading
-        /// "and". Returns null when every argument is "".
+        /// Builds a condition with no leading "where": 1 = 1, then one "and" fragment for each
+        /// non-empty argument, so with every argument "" it matches every row.
         /// </summary>
         private static string sun_sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
-            string strwhere = null;
+            string strwhere = " 1 = 1 ";
             if (pdc_0 != "")
             {
-                strwhere = " pdc_0 = :pdc_0 ";
+                strwhere = strwhere + "and pdc_0 = :pdc_0 ";
             }
             if (pdc_1 != "")
             {

@@ -47,13 +47,13 @@ namespace Components.Dictionary
         public static Boolean Insert(Users user)
         {
             IDataProvider provider = CreateOracleHQ();
-            // New accounts always get '1234' run through sf_set_password, and sal_rebate '100'.
-            // user.PASSWORD is not used here. user.branch must be set, or reading Branch_No
-            // throws.
-            provider.Sql = "insert into users(empno,empnm,loginname,password,branch_no,sal_rebate,sales,buyer) values(:empno,:name,:loginname,sf_set_password('1234'),:branch_no,'100',:sales,:buyer)";
+            // New accounts get user.PASSWORD run through sf_set_password, and sal_rebate '100'.
+            // user.branch must be set, or reading Branch_No throws.
+            provider.Sql = "insert into users(empno,empnm,loginname,password,branch_no,sal_rebate,sales,buyer) values(:empno,:name,:loginname,sf_set_password(:password),:branch_no,'100',:sales,:buyer)";
             provider.AddParameters(":empno", user.EMPNO);
             provider.AddParameters(":name", user.EMPNM);
             provider.AddParameters(":loginname", user.LOGINNAME);
+            provider.AddParameters(":password", user.PASSWORD);
             provider.AddParameters(":branch_no", user.branch.Branch_No);
             provider.AddParameters(":sales", user.Sales);
             provider.AddParameters(":buyer", user.Buyer);
@@ -65,10 +65,11 @@ namespace Components.Dictionary
         /// </summary>
         public static Boolean Insert_Rool(IDataProvider OracleProvider, Users user)
         {
-            OracleProvider.Sql = "insert into users(empno,empnm,loginname,password,branch_no,sal_rebate,sales,buyer) values(:empno,:name,:loginname,sf_set_password('1234'),:branch_no,'100',:sales,:buyer)";
+            OracleProvider.Sql = "insert into users(empno,empnm,loginname,password,branch_no,sal_rebate,sales,buyer) values(:empno,:name,:loginname,sf_set_password(:password),:branch_no,'100',:sales,:buyer)";
             OracleProvider.AddParameters(":empno", user.EMPNO);
             OracleProvider.AddParameters(":name", user.EMPNM);
             OracleProvider.AddParameters(":loginname", user.LOGINNAME);
+            OracleProvider.AddParameters(":password", user.PASSWORD);
             OracleProvider.AddParameters(":branch_no", user.branch.Branch_No);
             OracleProvider.AddParameters(":sales", user.Sales);
             OracleProvider.AddParameters(":buyer", user.Buyer);
@@ -194,9 +195,8 @@ namespace Components.Dictionary
         public static List<Users> SelectByAllUserOn()
         {
             IDataProvider provider = CreateOracleHQ();
-            // The stpdt filter applies only to the '*' part of the union. The first part lists
-            // every user, disabled ones included.
-            provider.Sql = "select empno,empnm,branch_no from users union select '*' as empno,'*' as empnm,'SHANGXSH' from users where stpdt is null order by empnm";
+            // Users that are not stopped, plus one '*' row.
+            provider.Sql = "select empno,empnm,branch_no from users where stpdt is null union select '*' as empno,'*' as empnm,'SHANGXSH' from users where stpdt is null order by empnm";
             return CreateInstances(provider.ExecuteDataTable());
         }
         public static List<Users> SelectByUserOn()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using DataProvider.Entity;
 using Interface;
 
@@ -80,7 +81,7 @@ namespace Components.FASTVIEW
         /// Sends all lines as one anonymous PL/SQL block, so they go in a single execution. Each
         /// line's bind names carry its list index, so the second line uses :in_no_1, :pdc_0_1 and
         /// so on. Qty, Price and Amount are not bound. They go into the SQL text through
-        /// decimal.ToString(), so their text form follows the thread's current culture. With an
+        /// decimal.ToString(CultureInfo.InvariantCulture), whatever the thread's culture. With an
         /// empty list the block is "begin  end;". Oracle rejects that, because a PL/SQL block needs
         /// at least one statement.
         /// </summary>
@@ -89,7 +90,7 @@ namespace Components.FASTVIEW
             string sql = "begin ";
             for (int i = 0; i <= fid.Count - 1; i++)
             {
-                sql = sql + " insert into in_stk_d(in_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,store_no,qty,price,amount) values(:in_no_" + i + ",:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i + ",:store_no_" + i + "," + fid[i].Qty.ToString() + "," + fid[i].Price.ToString() + "," + fid[i].Amount.ToString() + ");";
+                sql = sql + " insert into in_stk_d(in_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,store_no,qty,price,amount) values(:in_no_" + i + ",:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i + ",:store_no_" + i + "," + fid[i].Qty.ToString(CultureInfo.InvariantCulture) + "," + fid[i].Price.ToString(CultureInfo.InvariantCulture) + "," + fid[i].Amount.ToString(CultureInfo.InvariantCulture) + ");";
 
             }
             sql = sql + " end;";
@@ -129,7 +130,7 @@ namespace Components.FASTVIEW
             sql = sql + "insert into in_stk_m(in_no, in_date, ven_no, pur_no, ven_dlv_no, remark) values(:in_no,kimdate,:ven_no,:pur_no,:ven_dlv_no,:remark);";
             for (int i = 0; i <= fid.Count - 1; i++)
             {
-                sql = sql + " insert into in_stk_d(in_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,store_no,qty,price,amount) values(:in_no_" + i + ",:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i + ",:store_no_" + i + "," + fid[i].Qty.ToString() + "," + fid[i].Price.ToString() + "," + fid[i].Amount.ToString() + ");";
+                sql = sql + " insert into in_stk_d(in_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,store_no,qty,price,amount) values(:in_no_" + i + ",:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i + ",:store_no_" + i + "," + fid[i].Qty.ToString(CultureInfo.InvariantCulture) + "," + fid[i].Price.ToString(CultureInfo.InvariantCulture) + "," + fid[i].Amount.ToString(CultureInfo.InvariantCulture) + ");";
 
             }
             sql = sql + "insert into in_stk_c(in_no,process,in_date) values(:c_in_no,:process,kimdate);";
@@ -185,8 +186,8 @@ p.ven_no = v.ven_no and p.pur_emp=u.empno
 
         #region public static F_Instk_D SelectByPur_LastDay(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         /// <summary>
-        /// The inner query sorts by in_date ascending, and rownum = 1 is applied after that sort.
-        /// The result is therefore the earliest matching receipt line. Ties on in_date come back in
+        /// The inner query sorts by in_date descending, and rownum = 1 is applied after that sort.
+        /// The result is therefore the latest matching receipt line. Ties on in_date come back in
         /// no fixed order.
         /// </summary>
         public static F_Instk_D SelectByPur_LastDay(string pdc_0, string pdc_1, string pdc_2, string pdc_3,
@@ -200,7 +201,7 @@ p.ven_no = v.ven_no and p.pur_emp=u.empno
                      pdc_2 = :pdc_2 and
                      pdc_3 = :pdc_3 and
                      pdc_4 = :pdc_4 and
-                     fin_no  = :fin_no order by m.in_date ) where
+                     fin_no  = :fin_no order by m.in_date desc) where
                      rownum = 1";
             ora.AddParameters(":pdc_0", pdc_0);
             ora.AddParameters(":pdc_1", pdc_1);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using DataProvider.Entity;
 using Interface;
@@ -103,20 +104,20 @@ namespace Components.FASTVIEW
         #region public static bool Insert_All_Rool(IDataProvider ora,Business.Loc_Orde_M lom,List<ListViewItem> list)
 
         /// <summary>
-        /// Rewrites an order in one block. It deletes the loc_orde_m header for order_no, then
-        /// inserts the header and its lines. Only loc_orde_m is deleted here, and no loc_orde_d
-        /// rows are removed. dlv_date and ord_date are both trunc(kimdate). Pay_Days and Dlv_Days
-        /// go into the text as literals.
+        /// Rewrites an order in one block. It deletes the loc_orde_m header and the loc_orde_d
+        /// lines for order_no, then inserts the header and its lines. dlv_date and ord_date are
+        /// both trunc(kimdate). Pay_Days and Dlv_Days go into the text as literals.
         /// </summary>
         public static bool Insert_All_Rool(IDataProvider ora, Business.Loc_Orde_M lom, List<ListViewItem> list)
         {
             string sql = "begin ";
             sql = sql + " delete loc_orde_m where order_no = :order_no;";
+            sql = sql + " delete loc_orde_d where order_no = :order_no;";
 
             sql = sql + "insert into loc_orde_m(order_no,cst_order_no,cst_no,dlv_date,ord_date,destination," +
                       "edit_date,edit_emp,deli_method, remark,pay_ways,deli_fee,pay_days,dlv_days,pass_credit," +
                       "confirm_mark) values(:order_no,:cst_order_no,:cst_no,trunc(kimdate),trunc(kimdate),:destination,kimdate,:edit_emp," +
-                       ":deli_method,:remark,:pay_ways,:deli_fee," + lom.Pay_Days.ToString() + "," + lom.Dlv_Days.ToString() + ",:pass_credit,:confirm_mark);";
+                       ":deli_method,:remark,:pay_ways,:deli_fee," + lom.Pay_Days.ToString(CultureInfo.InvariantCulture) + "," + lom.Dlv_Days.ToString(CultureInfo.InvariantCulture) + ",:pass_credit,:confirm_mark);";
             // kind_no is written as i + 1, so the lines are numbered 1 to n in list order.
             for (int i = 0; i <= list.Count - 1; i++)
             {
@@ -134,7 +135,7 @@ namespace Components.FASTVIEW
                 // four-digit year, month and day separated by hyphens.
                 sql = sql + "insert into loc_orde_d(kind_no,order_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,r_pdc_1000_kg,order_qty,"+
                      "price,sale_cost,remarks,pdc_dlv_date,cost) values("+(i+1).ToString()+",:order_no,:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i +
-                     ",:r_pdc_1000_kg_" + i + ",:order_qty_" + i + ",:price_" + i + ",:sale_cost_" + i + ",:remarks_" + i + ",TO_DATE(:pdc_dlv_date_" + i + ",'YYYY-MM-DD')," + x.ToString()  + ");";
+                     ",:r_pdc_1000_kg_" + i + ",:order_qty_" + i + ",:price_" + i + ",:sale_cost_" + i + ",:remarks_" + i + ",TO_DATE(:pdc_dlv_date_" + i + ",'YYYY-MM-DD')," + x.ToString(CultureInfo.InvariantCulture)  + ");";
 
             }
             sql = sql + " end;";

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Collections;
 using System.Windows.Forms;
 using DataProvider.Entity;
@@ -101,7 +102,7 @@ where dlv_date >= trunc(kimdate) - 10 order by dlv_date desc,dlv_no desc";
 
                 // amount is qty × price, for example 40 × 2.5 = 100.0. cost_amt is qty × cost.
                 // Both go into the text as literals, while qty, price and cost are bound.
-                sql = sql + " insert into out_stk_d(dlv_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,store_no,qty,price,amount,cost,cost_amt) values(:dlv_no,:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i + ",:store_no_" + i + ",:qty_" + i + ",:price_" + i + ","+amount.ToString()+",:cost_" + i + ","+cost_amount.ToString()+");";
+                sql = sql + " insert into out_stk_d(dlv_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,store_no,qty,price,amount,cost,cost_amt) values(:dlv_no,:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i + ",:store_no_" + i + ",:qty_" + i + ",:price_" + i + ","+amount.ToString(CultureInfo.InvariantCulture)+",:cost_" + i + ","+cost_amount.ToString(CultureInfo.InvariantCulture)+");";
 
             }
 
@@ -170,7 +171,7 @@ where dlv_date >= trunc(kimdate) - 10 order by dlv_date desc,dlv_no desc";
                 //成本金额赋值变量
                 decimal cost_amount = decimal.Parse(list[i].SubItems[8].Text) * decimal.Parse(list[i].SubItems[12].Text);  //数量*成本
 
-                sql = sql + " insert into out_stk_d(dlv_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,store_no,qty,price,amount,cost,cost_amt) values(:dlv_no,:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i + ",:store_no_" + i + ",:qty_" + i + ",:price_" + i + "," + amount.ToString() + ",:cost_" + i + "," + cost_amount.ToString() + ");";
+                sql = sql + " insert into out_stk_d(dlv_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,store_no,qty,price,amount,cost,cost_amt) values(:dlv_no,:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i + ",:store_no_" + i + ",:qty_" + i + ",:price_" + i + "," + amount.ToString(CultureInfo.InvariantCulture) + ",:cost_" + i + "," + cost_amount.ToString(CultureInfo.InvariantCulture) + ");";
 
             }
             sql = sql + "insert into out_stk_c(dlv_no,process,dlv_date) values(:dlv_no,'Y',kimdate);";

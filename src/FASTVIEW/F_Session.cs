@@ -48,7 +48,7 @@ namespace Components.FASTVIEW
                 || !long.TryParse(_serial, NumberStyles.Integer, CultureInfo.InvariantCulture, out serial))
                 return false;
 
-            provider.Sql = "ALTER SYSTEM KILL SESSION '" + sid.ToString(CultureInfo.InvariantCulture) + ", " + serial.ToString(CultureInfo.InvariantCulture) + "' IMMEDIATE;";
+            provider.Sql = "ALTER SYSTEM KILL SESSION '" + sid.ToString(CultureInfo.InvariantCulture) + ", " + serial.ToString(CultureInfo.InvariantCulture) + "' IMMEDIATE";
 
 
             return provider.ExecuteSQLString();

@@ -43,7 +43,7 @@ namespace Components.Finance
         public static bool Update(string invo1, string invo2)
         {
             IDataProvider provider = CreateOracleProvider();
-            provider.Sql = "update fin_stk_y set invoice_no = : invo2 where invoice_no = :invo1";
+            provider.Sql = "update fin_stk_y set invoice_no = :invo2 where invoice_no = :invo1";
             provider.AddParameters(":invo1", invo1);
             provider.AddParameters(":invo2", invo2);
             return provider.ExecuteNonQuery() > 0;

@@ -169,6 +169,15 @@ namespace Components.Function
                                     "   and d.over_mark is null " +
                                     " order by pur_no desc";
             }
+            else
+            {
+                provider.Sql = "select distinct m.pur_no,m.ven_no from purchase_m m,purchase_d d " +
+                                    " where m.pur_no = d.pur_no " +
+                                    "   and m.confirm_mark = 'Y' " +
+                                    "   and d.over_mark = :over_mark " +
+                                    " order by pur_no desc";
+                provider.AddParameters(":over_mark", over_mark);
+            }
             return CreateInstances(provider.ExecuteDataTable());
         }
         #endregion

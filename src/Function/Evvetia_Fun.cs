@@ -723,7 +723,7 @@ namespace Components.Function
             // characters 5 to 6, the month. Results come back one row per month in month order,
             // and months without sales have no row. year must be a four-digit string to match
             // to_char(d_date,'yyyy').
-            ora.Sql = "select sum(amount) as amount,substr(d_date,5,2) as d_date from( select amount,to_char(d_date,'yyyymm') d_date from view_loc_out_cst t where to_char(d_date,'yyyy') = :year and sales_emp= : sales_emp)group by d_date order by d_date";
+            ora.Sql = "select sum(amount) as amount,substr(d_date,5,2) as d_date from( select amount,to_char(d_date,'yyyymm') d_date from view_loc_out_cst t where to_char(d_date,'yyyy') = :year and sales_emp= :sales_emp)group by d_date order by d_date";
             ora.AddParameters(":year", year);
             ora.AddParameters(":sales_emp", user_no);
             return CreateInstances(ora.ExecuteDataTable());
@@ -1348,10 +1348,10 @@ namespace Components.Function
         public static List<Evvetia_Fun> SelectByPdc_Sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3,
             string pdc_4, string fin_no)
         {
-            string Where = null;
+            string Where = " 1 = 1 ";
             if (pdc_0 != "")
             {
-                Where = " pdc_0 = :pdc_0 ";
+                Where += "and pdc_0 = :pdc_0 ";
             }
             if (pdc_1 != "")
             {
@@ -1781,7 +1781,7 @@ namespace Components.Function
                 string filePath = oracleHome + @"\network\ADMIN\tnsnames.ora";
                 string strLine = null;
                 List<string> listValue = new List<string>();
-                StreamReader sr = new StreamReader(filePath);
+                using (StreamReader sr = new StreamReader(filePath))
                 //匹配['A'-'z']* ['A'-'z']*的单词
                 while ((strLine = sr.ReadLine()) != null)
                 {
@@ -1790,11 +1790,10 @@ namespace Components.Function
                     // still count, while lines starting with '(', ')' or '#' fall below 65 and are
                     // skipped. The name kept is the text before the first space, so "ORCL =
                     // (DESCRIPTION =" yields "ORCL". A qualifying line with no space makes
-                    // Substring throw.
+                    // Substring throw, and the file is closed all the same.
                     if (strLine != "" && strLine[0] >= (char)65 && strLine[0] <= (char)122)
                         listValue.Add(strLine.Substring(0, strLine.IndexOf(' ')));//add charavter before char ' '    
                 }
-                sr.Close();
                 return listValue;
             }
             catch (Exception err)

@@ -171,7 +171,7 @@ namespace Components.View
             // Keeps a sheet when the first character of its derived state occurs anywhere in
             // :states, which is s1 + s2 + s3. Example: s1 "0", s2 "" and s3 "2" give "02", which
             // keeps states 0 and 2 and drops 1.
-            string sql =  "and instr(:states,substr(state,1,1),1) > 0 ";
+            string sql =  "and instr(:states,substr(a.state,1,1),1) > 0 ";
             string sql1 = null;
             string sql2 = null;
             if (sale_emp != null)

@@ -58,6 +58,9 @@ namespace Components.Tests
             Assert.Equal("Renamed", Cst_Mast_D.SelectByCstNoDlv("C100", "Dock 2").cst_mast.Cst_Name);
             Assert.Single(Cst_Mast_D.SelectByCstNo("C100"));
             Assert.Contains(Cst_Mast_D.SelectByAll(), d => d.Dlv_Addr == "Dock 2");
+            Assert.True(Cst_Mast_D.Insert(new Cst_Mast_D { cst_mast = cst, Dlv_Addr = "Dock 3" }));
+            Assert.False(Cst_Mast_D.Update(new Cst_Mast_D { cst_mast = cst, Dlv_Addr = "Dock 4" }));
+            Assert.NotNull(Cst_Mast_D.SelectByCstNoDlv("C100", "Dock 3"));
             Assert.True(Cst_Mast_D.Delete("C100", "Dock 2"));
             Assert.False(Cst_Mast_D.Delete("C100", "Dock 2"));
         }

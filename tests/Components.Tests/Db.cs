@@ -17,6 +17,15 @@ namespace Components.Tests
             return provider.ExecuteNonQuery();
         }
 
+        /// <summary>Runs a step under a culture that writes 2.5 as "2,5".</summary>
+        public static T InCommaCulture<T>(System.Func<T> step)
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { return step(); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
         public static object Scalar(string sql)
         {
             IDataProvider provider = DataEntryBase<Function.Evvetia_Fun>.CreateOracleProvider();

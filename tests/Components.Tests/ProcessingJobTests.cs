@@ -52,6 +52,8 @@ namespace Components.Tests
             Assert.Equal("PR800", Process_D.SelectByUnFinsh("PW", "", "", "", "", "").Single().process_m.Pro_No);
             Assert.Single(Process_D.SelectByUnFinsh_Pro("PR800"));
             Assert.Single(Process_D.SelectByUnFinsh_date(DateTime.Today.AddDays(1)));
+            Assert.Single(Process_D.SelectByUnFinsh("", "PP", "", "", "", ""));
+            Assert.True(Process_D.Insert_Rool(provider, new Process_D { process_m = new Process_M { Pro_No = "PR801" }, Kind_No = 1, Pdc_0 = "PW", Pdc_1 = "PP", Pdc_2 = "P2", Old_Pdc_3 = "O3", New_Pdc_3 = "N3", Pdc_4 = "P4", Old_Fin_No = "OF", New_Fin_No = "NF" }));
             Assert.Equal(10m, Out_Pro_D.SelectByUnInput_ProNo(new Public.Pdc_Info_Detail { Kind_NO = "PW", Pdc_1 = "PP", Pdc_2 = "P2", Pdc_3 = "N3", Pdc_4 = "P4", Fin_No = "NF" }).Single().Dlvd_Qty);
 
             var inM = new In_Pro_M { In_No = "IP800", ven_mast = ven, out_pro_m = outM };

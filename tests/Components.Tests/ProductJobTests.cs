@@ -67,6 +67,8 @@ namespace Components.Tests
             Assert.Equal(7m, Evvetia_Fun.SelectByPdc_Sql("PCW", "PC", "", "", "", "").Single().Safe_Qty);
             Assert.True(Pdc_Info.Update_Pdc_SafeQty("PCW", "PCP", "PC2", "PC3", "PC4", "PCF", 9m));
             Assert.Equal(9m, Evvetia_Fun.SelectByPdc_Sql("PCW", "", "", "", "", "PCF").Single().Safe_Qty);
+            Assert.Equal(1, Pdc_Info.Update_SafeQty("", "PCP", "", "", "", "", 8m));
+            Assert.Equal(8m, Evvetia_Fun.SelectByPdc_Sql("", "PC", "", "", "", "").Single().Safe_Qty);
 
             Evvetia_Fun row = Evvetia_Fun.SelectByPdcInfo_Sql("", "PC%", "", "", "", "", "Y").Single();
             Assert.Equal(12.5m, row.Quote_Price);

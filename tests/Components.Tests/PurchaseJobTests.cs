@@ -65,6 +65,7 @@ namespace Components.Tests
             Assert.Contains(Purchase_M.SelectByAll(), m => m.Pur_No == "PO200");
             Assert.Contains(Purchase_M.SelectByOverMark(null), m => m.Pur_No == "PO200");
             Assert.Contains(Evvetia_Fast.SelectByOverMark(null), m => m.Pur_No == "PO200");
+            Assert.DoesNotContain(Purchase_M.SelectByOverMark("Y"), m => m.Pur_No == "PO200");
             Assert.Contains(Ven_Mast.SelectByPurchaseNoConfirm(), v => v.Ven_No == "V200");
 
             Assert.Equal(50m, Evvetia_Fun.Read_qty(pi));
@@ -85,6 +86,7 @@ namespace Components.Tests
 
             Assert.True(F_Purchase_D.Update(new F_Purchase_D { Pur_No = "PO200", Kind_No = 2, Over_Mark = "Y" }));
             Assert.Equal(new[] { 1m }, Purchase_D.SelectByPurNo_OverMarkIsNull("PO200").Select(d => d.Kind_No));
+            Assert.Contains(Purchase_M.SelectByOverMark("Y"), m => m.Pur_No == "PO200");
             Assert.Equal(new[] { 1m }, Evvetia_Fast.SelectByPurNo_OverMarkIsNull("PO200").Select(d => d.Kind_No));
             Assert.Equal(new[] { 1m }, F_Purchase_D.SelectByPurNo_OverMarkIsNull("PO200").Select(d => d.Kind_No));
             Assert.Contains(Purchase_D.SelectByPurNo_OverMarkIsNull(), d => d.purchase_m.Pur_No == "PO200");
@@ -115,9 +117,10 @@ namespace Components.Tests
             var lines = new List<F_Instk_D>
             {
                 new F_Instk_D { In_No = "IN300", Pdc_0 = "GRW", Pdc_1 = "GRP", Pdc_2 = "GR2", Pdc_3 = "GR3", Pdc_4 = "GR4", Fin_No = "GRF", Store_No = "S1", Qty = 10, Price = 2, Amount = 20 },
-                new F_Instk_D { In_No = "IN300", Pdc_0 = "GRW", Pdc_1 = "GRP", Pdc_2 = "GR2", Pdc_3 = "GR3", Pdc_4 = "GR4", Fin_No = "GRF", Store_No = "S2", Qty = 4, Price = 2, Amount = 8 },
+                new F_Instk_D { In_No = "IN300", Pdc_0 = "GRW", Pdc_1 = "GRP", Pdc_2 = "GR2", Pdc_3 = "GR3", Pdc_4 = "GR4", Fin_No = "GRF", Store_No = "S2", Qty = 3.2m, Price = 2.5m, Amount = 8 },
             };
-            Assert.True(F_Instk_D.Insert_List_ALL(provider, head, lines, new In_Stk_C { in_stk_m = head, Process = "Y" }));
+            Assert.True(Db.InCommaCulture(() => F_Instk_D.Insert_List_ALL(provider, head, lines, new In_Stk_C { in_stk_m = head, Process = "Y" })));
+            Assert.Contains(In_Stk_D.SelectByInNo("IN300"), d => d.Price == 2.5m);
             Db.Exec("insert into users(empno,empnm,branch_no) values('G1','Gus','B')");
             Assert.True(Purchase_M.Insert_Rool(provider, new Purchase_M { Pur_No = "PO300", ven_mast = ven, Pur_Emp = "G1" }));
             Assert.Equal(new[] { "Gus", "Gus" }, F_Instk_D.SelectByInNo("IN300").Select(d => d.Pur_EmpNm));
@@ -150,16 +153,22 @@ namespace Components.Tests
             Assert.Contains(Evvetia_Fun.SelectByPurchase_Retn_Status("Y"), e => e.in_no == "IN300");
             Assert.Single(In_Stk_M.SelectByCheck("V300"));
             Assert.Empty(In_Stk_M.SelectByUnCheck("V300"));
+            Db.Exec("insert into vend_invoice(ven_no,invoice_no,amount) values('V300','VI0',5)");
+            Assert.Equal(28m, In_Stk_M.SelectByCheck_Date_Unvoice("V300", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)).Single().Sum_Amount);
             Db.Exec("insert into vend_invoice(sheet_no,invoice_no,amount) values('IN300','VI1',28)");
             Assert.Equal(28m, In_Stk_M.SelectByCheck_Date("V300", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)).Single().Sum_Amount);
 
             var single = new F_Instk_D { In_No = "IN301", Pdc_0 = "GRW", Pdc_1 = "GRP", Pdc_2 = "GR2", Pdc_3 = "GR3", Pdc_4 = "GR4", Fin_No = "GRF", Store_No = "S3", Qty = 1, Price = 2, Amount = 2 };
             Assert.True(F_Instk_D.Insert_Rool(provider, single));
-            Assert.True(F_Instk_D.Insert_List_Rool(provider, new List<F_Instk_D> { single }));
+            single.Price = 2.5m;
+            Assert.True(Db.InCommaCulture(() => F_Instk_D.Insert_List_Rool(provider, new List<F_Instk_D> { single })));
+            Assert.Contains(In_Stk_D.SelectByInNo("IN301"), d => d.Price == 2.5m);
             Assert.True(In_Stk_M.Insert_Rool(provider, new In_Stk_M { In_No = "IN301", ven_mast = ven }));
             Assert.True(In_Stk_C.Insert_Rool(provider, new In_Stk_C { in_stk_m = new In_Stk_M { In_No = "IN301" }, Process = "Y" }));
             Assert.True(In_Stk_D.Insert_Rool(provider, new In_Stk_D { in_stk_m = new In_Stk_M { In_No = "IN301" }, wir_kind = pi.wir_kind, pdc_kind = pi.pdc_kind, pdc_size = pi.pdc_size, fin_mast = pi.fin_mast, Store_No = "S4", Qty = 5 }));
             Assert.Equal(3, In_Stk_D.SelectByInNo("IN301").Count);
+            Db.Exec("update in_stk_m set in_date = :d where in_no = 'IN300'", ":d", DateTime.Today.AddDays(-1));
+            Assert.Equal("IN301", F_Instk_D.SelectByPur_LastDay("GRW", "GRP", "GR2", "GR3", "GR4", "GRF").In_No);
         }
     }
 }

@@ -96,6 +96,7 @@ namespace Components.Tests
             Assert.Equal(2, Cust_Account_D.SelectByCstNo("C720", DateTime.Today.AddDays(-50), DateTime.Today).Count(d => d.Sheet_No != "S1"));
             Db.Exec("insert into users(empno,empnm,branch_no) values('E7','Eve','B')");
             Assert.Equal("Eve", Cust_Account_D.SelectByStatus_Dime("", "", "O", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)).Single().EMPNM);
+            Assert.Equal("Eve", Cust_Account_D.SelectByStatus_Dime("O", "", "", DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)).Single().EMPNM);
             Assert.True(Cust_Account_D.Delete("S4"));
 
             var balance = new Cust_Account_S { cst_mast = cst, Sys_Init = 10, Receivable = 100, Income = 30, Total = 80, Edit_Emp = "E7" };

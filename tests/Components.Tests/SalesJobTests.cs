@@ -42,6 +42,13 @@ namespace Components.Tests
             Assert.Equal("size SO", F_LocOrde_D.SelectByOrderNo_All("SO500")[0].Pdc_Size);
             Assert.Equal(DateTime.Today, Loc_Orde_M.SelectByOrderNo("SO500").Ord_Date);
             Assert.Equal(30m, Loc_Orde_M.SelectByCstOrderNo("PO-9").Pay_Days);
+            // Saved again under a comma culture: the new lines replace the old ones.
+            Assert.True(Db.InCommaCulture(() => F_LocOrde_D.Insert_All_Rool(provider, head, new List<ListViewItem>
+            {
+                OrderLine(pi, "100", "3", "250", "2024-07-01"),
+                OrderLine(pi, "4", "2", "10", "2024-07-02"),
+            })));
+            Assert.Equal(new[] { 2.5m, 2.5m }, F_LocOrde_D.SelectByOrderNo("SO500").Select(l => l.Cost));
 
             Db.Exec("insert into mart_discount(pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,sale_rate) values('SOW','SOP','SO2','SO3','SO4','SOF',0.15)");
             head.Audit_User = "SA1"; head.Reason = "cheap";
@@ -138,6 +145,15 @@ namespace Components.Tests
             Assert.Equal("abbrC600", sale.Cst_Abbr);
             Db.Exec("insert into out_pro_d(dlv_no,pdc_0,store_no,dlvd_qty,cost) values('OP6','DLW','S9',3,1)");
             Assert.Equal("S9", Evvetia_Fast.SelectByDlvNo("OP6").Single().Store_No);
+
+            head.Dlv_No = "DV603";
+            var comma = new ArrayList { new[] { "DLW", "DLP", "DL2", "DL3", "DL4", "DLF", "S1", "3", "2", "2,5" } };
+            Assert.True(Db.InCommaCulture(() => F_OutStk_M.Insert_List_ALL(provider, head, comma)));
+            Assert.Equal(7.5m, Out_Stk_D.SelectByDlvNo("DV603").Single().Amount);
+            head.Dlv_No = "DV604";
+            items = new List<ListViewItem> { new ListViewItem(new[] { "", "DLW", "DLP", "DL2", "DL3", "DL4", "DLF", "", "3", "S1", "", "", "2", "2,5" }) };
+            Assert.True(Db.InCommaCulture(() => F_OutStk_M.Insert_Double_ALL(provider, head, items)));
+            Assert.Equal(7.5m, Out_Stk_D.SelectByDlvNo("DV604").Single().Amount);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Components.Tests
 
         internal static Users AddUser(string empno, Branch branch)
         {
-            var user = new Users { EMPNO = empno, EMPNM = "emp " + empno, LOGINNAME = "login" + empno, branch = branch, Sales = "Y", Buyer = "Y" };
+            var user = new Users { EMPNO = empno, EMPNM = "emp " + empno, LOGINNAME = "login" + empno, PASSWORD = "pw" + empno, branch = branch, Sales = "Y", Buyer = "Y" };
             Assert.True(Users.Insert(user));
             return user;
         }
@@ -39,7 +39,8 @@ namespace Components.Tests
         {
             Branch branch = AddBranch("U1");
             Users user = AddUser("U100", branch);
-            Assert.Equal("abbr U1", Users.LoginOn("loginU100", "1234").branch.Copabbr);
+            Assert.Equal("abbr U1", Users.LoginOn("loginU100", "pwU100").branch.Copabbr);
+            Assert.Null(Users.LoginOn("loginU100", "1234"));
             Assert.Null(Users.LoginOn("loginU100", "wrong"));
             user.PASSWORD = "secret";
             Assert.True(Users.Update(user));
@@ -60,6 +61,7 @@ namespace Components.Tests
             Assert.True(Users.UpdateStop("loginU100"));
             Users stopped = Users.SelectByAllUserOff().Single(u => u.EMPNO == "U100");
             Assert.Equal("N", stopped.Sales);
+            Assert.DoesNotContain(Users.SelectByAllUserOn(), u => u.EMPNO == "U100");
             Assert.DoesNotContain(Users.SelectByAllUserBuyer(), u => u.EMPNO == "U100");
             Assert.DoesNotContain(F_Users.SelectByAllUserBuyer(), u => u.EMPNO == "U100");
             Assert.True(Users.UpdateStart("loginU100"));
