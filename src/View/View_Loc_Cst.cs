@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using Interface;
 using DataProvider.Entity;
@@ -190,12 +191,12 @@ namespace Components.View
             // >= 0.
             if (a1 >= 0)
             {
-                sql3 = " and amount >= " + a1;
+                sql3 = " and amount >= " + a1.ToString(CultureInfo.InvariantCulture);
             }
 
             if (a2 >= 0)
             {
-                sql3 = sql3 + " and amount <= " + a2;
+                sql3 = sql3 + " and amount <= " + a2.ToString(CultureInfo.InvariantCulture);
             }
 
             IDataProvider pv = CreateOracleProvider();

@@ -75,6 +75,7 @@ namespace Components.Tests
             Assert.Equal("0", View_Loc_Cst.SelectBylocStatus("SR1", null, d1, d2, "0", "1", "2", -1, -1).Single().state);
             Db.Exec("update loc_orde_d set dlvd_mark = '*' where order_no = 'SR-O1' and kind_no = 1");
             Assert.Equal("1", View_Loc_Cst.SelectBylocStatus("SR1", "C910", d1, d2, "", "1", "", 0, 100).Single().state);
+            Assert.Single(Db.InCommaCulture(() => View_Loc_Cst.SelectBylocStatus("SR1", "C910", d1, d2, "", "1", "", 0.5m, 100)));
             Assert.Empty(View_Loc_Cst.SelectBylocStatus("SR1", "C910", d1, d2, "0", "", "2", -1, -1));
             Assert.Single(View_Loc_Undlvd.SelectByAll(), v => v.Order_No == "SR-O1");
             Assert.Equal(2m, View_Loc_Undlvd_Product.SelectByOrderNo("SR-O1").Single().Kind_No);
