@@ -130,20 +130,20 @@ namespace Components.Function
         #region 거래처 주문잔품 현황 조회 2012-07-02 - Program : LMJC0160M
 
         /// <summary>
-        /// Open order lines only, where dlvd_mark is 'N'. Here m is loc_orde_d, so the sun_sql
-        /// filters apply to detail lines. An empty argument drops that filter.
+        /// Open order lines only, where dlvd_mark is 'N'. Here m is loc_orde_d, so the
+        /// pdc_where_sql filters apply to detail lines. An empty argument drops that filter.
         /// </summary>
         public static List<Evvetia_Fast> SelectByLodOrde_Unfinish_Pdcinfo(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
             IDataProvider provider = DataEntryBase<Evvetia_Fast>.CreateOracleProvider();
 
-            string sun = sun_sql(provider, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            string pdc_where = pdc_where_sql(provider, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
 
-            // sun_sql fragments start with "and" and end with a space. This relies on the text
-            // before it ending in a space and on "order by" following with no leading space.
+            // pdc_where_sql fragments start with "and" and end with a space. This relies on the
+            // text before it ending in a space and on "order by" following with no leading space.
             provider.Sql = "select c.empnm,m.order_no,dlv_date,rsv_date,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,rsv_qty,kind_no " +
                 " from loc_orde_d m,loc_orde_m d,users c " +
-                " where d.order_no = m.order_no and d.edit_emp = c.empno and m.dlvd_mark = 'N' " + sun +
+                " where d.order_no = m.order_no and d.edit_emp = c.empno and m.dlvd_mark = 'N' " + pdc_where +
                 "order by dlv_date,order_no";
 
             return CreateInstances(provider.ExecuteDataTable());
@@ -263,14 +263,14 @@ namespace Components.Function
         #endregion
 
         #region 외주가공 출고등록 - 상세 조회
-        public static List<Evvetia_Fast> SelectByDlvNo(string dlvd_no)
+        public static List<Evvetia_Fast> SelectByDlvNo(string dlv_no)
         {
             IDataProvider provider = DataEntryBase<Evvetia_Fast>.CreateOracleProvider();
 
             provider.Sql = "select dlv_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,store_no,dlvd_qty,cost,in_qty,retn_qty,over_mark,recv_qty " +
                 " from out_pro_d where dlv_no = :dlv_no";
 
-            provider.AddParameters(":dlv_no", dlvd_no);
+            provider.AddParameters(":dlv_no", dlv_no);
             return CreateInstances(provider.ExecuteDataTable());
         }
         #endregion
@@ -383,13 +383,13 @@ namespace Components.Function
         #region 판매이력 출력
         /// <summary>
         /// Customer sales lines between d1 and d2, both ends included. Here m is out_stk_d, so the
-        /// sun_sql filters apply to detail lines.
+        /// pdc_where_sql filters apply to detail lines.
         /// </summary>
         public static List<Evvetia_Fast> SelectBySale_History(string cst_no, string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no, DateTime d1, DateTime d2)
         {
             IDataProvider provider = DataEntryBase<Evvetia_Fast>.CreateOracleProvider();
 
-            string sun = sun_sql(provider, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            string pdc_where = pdc_where_sql(provider, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
 
             string cst = null;
             // A null cst_no drops the customer filter. Concatenating a null string adds nothing.
@@ -402,7 +402,7 @@ namespace Components.Function
             provider.Sql = "select c.sales_emp, c.cst_abbr,m.dlv_no,d.dlv_date,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,price,qty as s_qty,amount as sum_amount  " +
                     " from out_stk_d m,out_stk_m d,cst_mast c  " +
                     " where d.dlv_no = m.dlv_no and d.cst_no = c.cst_no " +
-                    "  and d.dlv_date between :d1 and :d2 " + cst + sun +
+                    "  and d.dlv_date between :d1 and :d2 " + cst + pdc_where +
                     "order by dlv_date,dlv_no";
             provider.AddParameters(":d1", d1);
             provider.AddParameters(":d2", d2);
@@ -417,14 +417,14 @@ namespace Components.Function
         /// same provider. Every fragment uses alias m, so the caller must alias the table holding
         /// these columns as m. The result is null when every argument is "".
         /// </summary>
-        private static string sun_sql(IDataProvider provider, string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
+        private static string pdc_where_sql(IDataProvider provider, string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
-            string sun = null;
+            string pdc_where = null;
             // Only "" skips a filter. Null is not "", so it adds a filter bound to DBNull, and "=
             // NULL" in SQL matches no row.
             if (pdc_0 != "")
             {
-                sun = " and m.pdc_0 = :pdc_0 ";
+                pdc_where = " and m.pdc_0 = :pdc_0 ";
                 provider.AddParameters(":pdc_0", (object)pdc_0 ?? DBNull.Value);
             }
             if (pdc_1 != "")
@@ -432,30 +432,30 @@ namespace Components.Function
                 // No leading space here, so the fragment relies on the previous fragment, or the
                 // caller's text, ending in a space. For example, only pdc_1 = "X" gives "and
                 // m.pdc_1 = :pdc_1 ".
-                sun = sun + "and m.pdc_1 = :pdc_1 ";
+                pdc_where = pdc_where + "and m.pdc_1 = :pdc_1 ";
                 provider.AddParameters(":pdc_1", (object)pdc_1 ?? DBNull.Value);
             }
             if (pdc_2 != "")
             {
-                sun = sun + "and m.pdc_2 = :pdc_2 ";
+                pdc_where = pdc_where + "and m.pdc_2 = :pdc_2 ";
                 provider.AddParameters(":pdc_2", (object)pdc_2 ?? DBNull.Value);
             }
             if (pdc_3 != "")
             {
-                sun = sun + "and m.pdc_3 = :pdc_3 ";
+                pdc_where = pdc_where + "and m.pdc_3 = :pdc_3 ";
                 provider.AddParameters(":pdc_3", (object)pdc_3 ?? DBNull.Value);
             }
             if (pdc_4 != "")
             {
-                sun = sun + "and m.pdc_4 = :pdc_4 ";
+                pdc_where = pdc_where + "and m.pdc_4 = :pdc_4 ";
                 provider.AddParameters(":pdc_4", (object)pdc_4 ?? DBNull.Value);
             }
             if (fin_no != "")
             {
-                sun = sun + "and m.fin_no = :fin_no ";
+                pdc_where = pdc_where + "and m.fin_no = :fin_no ";
                 provider.AddParameters(":fin_no", (object)fin_no ?? DBNull.Value);
             }
-            return sun;
+            return pdc_where;
         }
         #endregion
 

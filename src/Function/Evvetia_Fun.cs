@@ -85,7 +85,7 @@ namespace Components.Function
 
              // The split is on '.', whatever decimal separator the current culture uses.
              char[] sp = new char[1] { '.' };
-             string[] strInt, strDec;
+             string[] strInt;
              strInt = str.Split(sp);
 
              // Only input with no '.' gets 整. "100.00" ends as 壹佰圆, because ConvertXiaoShu removes
@@ -112,7 +112,7 @@ namespace Components.Function
              {
                  d = decimal.Parse(str);
              }
-             catch (Exception e)
+             catch (Exception)
              {
                  return false;
              }
@@ -399,46 +399,46 @@ namespace Components.Function
              // digits after a '.' separator.
              Decimal d = Decimal.Parse(val.ToString("0.00"));
              string xiao_shu;//小数部分
-             string strSql;
+             string zheng_shu;//整数部分
              string str = string.Empty;
 
 
              xiao_shu = d.ToString().Split('.')[1];
-             strSql = d.ToString().Split('.')[0];
+             zheng_shu = d.ToString().Split('.')[0];
 
              // Comma positions are fixed per magnitude band. Only values from 1,000 up to below
              // 1,000,000,000 get separators; all others keep the bare integer part.
              if (d >= 1000 && d < 10000)
              {
-                 strSql = strSql.Insert(1, ",");
+                 zheng_shu = zheng_shu.Insert(1, ",");
              }
              else if (d >= 10000 && d < 100000)
              {
-                 strSql = strSql.Insert(2, ",");
+                 zheng_shu = zheng_shu.Insert(2, ",");
              }
              else if (d >= 100000 && d < 1000000)
              {
-                 strSql = strSql.Insert(3, ",");
+                 zheng_shu = zheng_shu.Insert(3, ",");
              }
              else if (d >= 1000000 && d < 10000000)
              {
                  // The second index counts the comma just inserted. 1234567.891 becomes
                  // "1234567.89", then "1,234567", then "1,234,567", giving "1,234,567.89".
-                 strSql = strSql.Insert(1, ",");
-                 strSql = strSql.Insert(5, ",");
+                 zheng_shu = zheng_shu.Insert(1, ",");
+                 zheng_shu = zheng_shu.Insert(5, ",");
              }
              else if (d >= 10000000 && d < 100000000)
              {
-                 strSql = strSql.Insert(2, ",");
-                 strSql = strSql.Insert(6, ",");
+                 zheng_shu = zheng_shu.Insert(2, ",");
+                 zheng_shu = zheng_shu.Insert(6, ",");
              }
              else if (d >= 100000000 && d < 1000000000)
              {
-                 strSql = strSql.Insert(3, ",");
-                 strSql = strSql.Insert(7, ",");
+                 zheng_shu = zheng_shu.Insert(3, ",");
+                 zheng_shu = zheng_shu.Insert(7, ",");
              }
 
-             str = strSql + "." + xiao_shu;
+             str = zheng_shu + "." + xiao_shu;
 
              return str;
          }
@@ -495,7 +495,7 @@ namespace Components.Function
              {
                  DateTime dt = System.DateTime.Now;
                  // Going back Day − 1 days lands on the 1st; on the 17th that is 16 days back.
-                 return dt.AddDays(-(int.Parse(System.DateTime.Now.Day.ToString())) + 1);
+                 return dt.AddDays(-System.DateTime.Now.Day + 1);
              }
          }
          /// <summary>
@@ -956,7 +956,7 @@ namespace Components.Function
                 // Substring(0, 3) cannot fail. With only pdc_2 given, "and pdc_2 = :pdc_2 "
                 // becomes "where  pdc_2 = :pdc_2 ". With no filters at all, Where stays null and
                 // every row is returned.
-                if (Where.Substring(0, 3).ToString() == "and") Where = "where " + Where.Remove(0, 3);
+                if (Where.Substring(0, 3) == "and") Where = "where " + Where.Remove(0, 3);
             }
 
             IDataProvider ora = Evvetia_Fun.CreateOracleProvider();
@@ -1003,7 +1003,7 @@ namespace Components.Function
 
             if (Where != null)
             {
-                if (Where.Substring(0, 3).ToString() == "and") Where = "where " + Where.Remove(0, 3);
+                if (Where.Substring(0, 3) == "and") Where = "where " + Where.Remove(0, 3);
             }
 
             IDataProvider ora = Evvetia_Fun.CreateOracleProvider();
@@ -1044,7 +1044,7 @@ namespace Components.Function
 
             if (Where != null)
             {
-                if (Where.Substring(0, 3).ToString() == "and") Where = "where " + Where.Remove(0, 3);
+                if (Where.Substring(0, 3) == "and") Where = "where " + Where.Remove(0, 3);
             }           
 
             IDataProvider ora = Evvetia_Fun.CreateOracleProvider();
@@ -1536,7 +1536,7 @@ namespace Components.Function
                 Where += "and store_no =:store_no ";
             // The && stops Substring from running when no filter was given. Each fragment ends in
             // a space so "order by" follows cleanly.
-            if (Where != null && Where.Substring(0, 3).ToString() == "and") Where = "where " + Where.Remove(0, 3);
+            if (Where != null && Where.Substring(0, 3) == "and") Where = "where " + Where.Remove(0, 3);
 
             IDataProvider ora = CreateOracleProvider();
             ora.Sql = "select pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,qty,store_no from stk_d " + Where
@@ -1568,7 +1568,7 @@ namespace Components.Function
                 Where += "and fin_no =:fin_no ";
             if (store_no != "")
                 Where += "and store_no =:store_no ";
-            if (Where != null && Where.Substring(0, 3).ToString() == "and") Where = "where " + Where.Remove(0, 3);
+            if (Where != null && Where.Substring(0, 3) == "and") Where = "where " + Where.Remove(0, 3);
 
             IDataProvider ora = CreateOracleProvider();
             ora.Sql = "select pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,qty,store_no from stk_d " + Where
@@ -1786,12 +1786,12 @@ namespace Components.Function
                 while ((strLine = sr.ReadLine()) != null)
                 {
                     strLine = strLine.Trim();
-                    // 65 and 122 are 'A' and 'z'. Lines are trimmed first, so indented entries
-                    // still count, while lines starting with '(', ')' or '#' fall below 65 and are
-                    // skipped. The name kept is the text before the first space, so "ORCL =
-                    // (DESCRIPTION =" yields "ORCL". A qualifying line with no space makes
-                    // Substring throw, and the file is closed all the same.
-                    if (strLine != "" && strLine[0] >= (char)65 && strLine[0] <= (char)122)
+                    // Lines are trimmed first, so indented entries still count, while lines
+                    // starting with '(', ')' or '#' fall below 'A' and are skipped. The name kept
+                    // is the text before the first space, so "ORCL = (DESCRIPTION =" yields
+                    // "ORCL". A qualifying line with no space makes Substring throw, and the file
+                    // is closed all the same.
+                    if (strLine != "" && strLine[0] >= 'A' && strLine[0] <= 'z')
                         listValue.Add(strLine.Substring(0, strLine.IndexOf(' ')));//add charavter before char ' '    
                 }
                 return listValue;

@@ -11,10 +11,10 @@ namespace Components.Function
         /// <summary>
         /// Only 0, 1 and 2 map to a key. Any other value returns null, not an empty string.
         /// </summary>
-        public static string ConverType(int _name)
+        public static string ConverType(int type)
         {
             string result = string.Empty;
-            switch (_name)
+            switch (type)
             {
                 case 0:
                     result = "REBATE_COST_BRANCH";
