@@ -37,15 +37,15 @@ namespace Components.Finance
         public decimal Kind_No { get; set; }
 
         /// <summary>
-        /// Renames invoice invo1 to invo2 on every line carrying it, across all deliveries and
-        /// invoice codes. True if any line matched.
+        /// Renames invoice old_invoice_no to new_invoice_no on every line carrying it, across all
+        /// deliveries and invoice codes. True if any line matched.
         /// </summary>
-        public static bool Update(string invo1, string invo2)
+        public static bool Update(string old_invoice_no, string new_invoice_no)
         {
             IDataProvider provider = CreateOracleProvider();
             provider.Sql = "update fin_stk_y set invoice_no = :invo2 where invoice_no = :invo1";
-            provider.AddParameters(":invo1", invo1);
-            provider.AddParameters(":invo2", invo2);
+            provider.AddParameters(":invo1", old_invoice_no);
+            provider.AddParameters(":invo2", new_invoice_no);
             return provider.ExecuteNonQuery() > 0;
         }
 

@@ -10,7 +10,7 @@ namespace Components.Finance
     public class Out_Stk : DataEntryBase<Out_Stk>
     {
         public Out_Stk() { }
-        public Out_Stk(DataTable talbe, int rowIndex) : base(talbe, rowIndex)
+        public Out_Stk(DataTable table, int rowIndex) : base(table, rowIndex)
         {
 
         }
