@@ -70,7 +70,7 @@ namespace Components.View
             // With no salesperson filter the clause starts with and. Swapping it for where keeps
             // the outer select valid.
             if (s1 != null)
-                if (s1.Substring(0, 3).ToString() == "and")
+                if (s1.Substring(0, 3) == "and")
                     s1 = "where " + s1.Remove(0, 3);
             IDataProvider idp = CreateOracleProvider();
             // decode returns 0 when the amount total is 0, which avoids a division by zero. For

@@ -45,7 +45,7 @@ namespace Components.View
         public static List<View_Loc_Out_Product> SelectByDateTime_PdcName(string pdc_0,string pdc_1,string pdc_2,string pdc_3 ,string pdc_4,string fin_no, DateTime d1, DateTime d2)
         {
             // The filter fragment refers to alias m, which every query using it must keep.
-            string s1 = sun_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            string s1 = pdc_where_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             IDataProvider idp = CreateOracleProvider();
             idp.Sql = "select w.kind_name||'  '||p.pdc_name_c||'  '||f.fin_name_c||'  '|| "+
                       "decode(w.kind_grade,null,null,'Class:'||w.kind_grade) "+
@@ -58,9 +58,9 @@ namespace Components.View
                       "group by w.kind_name,w.kind_grade,p.pdc_name_c,f.fin_name_c order by pdc_name";
             idp.AddParameters(":d1", d1);
             idp.AddParameters(":d2", d2);
-            // Call this with the same arguments as sun_sql so each placeholder in the SQL gets
-            // exactly one bound value.
-            sun_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            // Call this with the same arguments as pdc_where_sql so each placeholder in the SQL
+            // gets exactly one bound value.
+            pdc_where_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
        
             return DataEntityBase<View_Loc_Out_Product>.CreateInstances(idp.ExecuteDataTable());
         }
@@ -70,7 +70,7 @@ namespace Components.View
         /// </summary>
         public static List<View_Loc_Out_Product> SelectByDateTime_PdcName_PdcSize(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4,string fin_no, DateTime d1, DateTime d2)
         {
-            string s1 = sun_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            string s1 = pdc_where_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             IDataProvider idp = CreateOracleProvider();
             idp.Sql = "select m.pdc_1,w.kind_name||'  '||p.pdc_name_c||'  '||f.fin_name_c||'  '|| " +
                       "decode(w.kind_grade,null,null,'Class:'||w.kind_grade) " +
@@ -83,7 +83,7 @@ namespace Components.View
                       "group by m.pdc_1,w.kind_name,w.kind_grade,p.pdc_name_c,f.fin_name_c,s.pdc_size order by pdc_name,pdc_size";
             idp.AddParameters(":d1", d1);
             idp.AddParameters(":d2", d2);
-            sun_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            pdc_where_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
 
             return DataEntityBase<View_Loc_Out_Product>.CreateInstances(idp.ExecuteDataTable());
         }
@@ -93,7 +93,7 @@ namespace Components.View
         /// </summary>
         public static List<View_Loc_Out_Product> SelectByCstNo_DateTime_PdcName_PdcSize(string cst_no, string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no, DateTime d1, DateTime d2)
         {
-            string s1 = sun_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            string s1 = pdc_where_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             string s = null;
             if (cst_no != null)
                 s = " and cst_no = :cst_no ";
@@ -111,7 +111,7 @@ namespace Components.View
             idp.AddParameters(":d2", d2);
             if (cst_no != null)
                 idp.AddParameters(":cst_no", cst_no);
-            sun_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            pdc_where_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
 
             return DataEntityBase<View_Loc_Out_Product>.CreateInstances(idp.ExecuteDataTable());
         }
@@ -122,7 +122,7 @@ namespace Components.View
         /// </summary>
         public static List<View_Loc_Out_Product> SelectByCstNo_DateTime_PdcName(string cst_no, string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no, DateTime d1, DateTime d2)
         {
-            string s1 = sun_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            string s1 = pdc_where_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             string s = null;
             if (cst_no != null)
                 s = " and cst_no = :cst_no ";
@@ -140,7 +140,7 @@ namespace Components.View
             idp.AddParameters(":d2", d2);
             if (cst_no != null)
                 idp.AddParameters(":cst_no", cst_no);
-            sun_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            pdc_where_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
 
             return DataEntityBase<View_Loc_Out_Product>.CreateInstances(idp.ExecuteDataTable());
         }
@@ -150,7 +150,7 @@ namespace Components.View
         /// starting with AB, and the other keys need an exact match. Each clause begins with and,
         /// so the fragment can follow any existing condition.
         /// </summary>
-        private static string sun_sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
+        private static string pdc_where_sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
             string s1 = null;
             if (pdc_0 != "")
@@ -180,9 +180,10 @@ namespace Components.View
             return s1;
         }
         /// <summary>
-        /// Mirrors the conditions in sun_sql exactly. A null argument is bound as an empty string.
+        /// Mirrors the conditions in pdc_where_sql exactly. A null argument is bound as an empty
+        /// string.
         /// </summary>
-        private static void sun_parameters(IDataProvider idp, string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
+        private static void pdc_where_parameters(IDataProvider idp, string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
             if (pdc_0 != "")
                 idp.AddParameters(":pdc_0", pdc_0 ?? "");
@@ -204,7 +205,7 @@ namespace Components.View
         /// </summary>
         public static List<View_Loc_Out_Product> SelectBySale_History(string cst_no,string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no, DateTime d1, DateTime d2)
         {
-            string s1 = sun_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            string s1 = pdc_where_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             string s = null;
             if (cst_no != null)
                 s = " and d.cst_no = :cst_no ";
@@ -217,7 +218,7 @@ namespace Components.View
             idp.AddParameters(":d2", d2);
             if (cst_no != null)
                 idp.AddParameters(":cst_no", cst_no);
-            sun_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            pdc_where_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
 
             return DataEntityBase<View_Loc_Out_Product>.CreateInstances(idp.ExecuteDataTable());
         }
@@ -227,13 +228,13 @@ namespace Components.View
         /// </summary>
         public static List<View_Loc_Out_Product> SelectByLodOrde_Unfinish_Pdcinfo(string pdc_0, string pdc_1,string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
-             string s1 = sun_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+             string s1 = pdc_where_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             IDataProvider idp = CreateOracleProvider();
             idp.Sql = "select c.cst_abbr,c.sales_emp,m.order_no as sheet_no,dlv_date,rsv_date as d_date,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,rsv_qty as qty,kind_no " +
                       " from loc_orde_d m,loc_orde_m d,cst_mast c " +
                       " where d.order_no = m.order_no and d.cst_no = c.cst_no and m.dlvd_mark = 'N' " + s1+
                       "order by d_date,sheet_no";
-            sun_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            pdc_where_parameters(idp, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             return DataEntityBase<View_Loc_Out_Product>.CreateInstances(idp.ExecuteDataTable());
         }
         /// <summary>

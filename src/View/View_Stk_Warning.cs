@@ -130,14 +130,14 @@ namespace Components.View
         /// <summary>
         /// 只按种类查询(读取电机下的库存)
         /// </summary>
-        /// <param name="n_pdc1"></param>
+        /// <param name="pdc_1"></param>
         /// <returns></returns>
-        public static List<View_Stk_Warning> SelectAll_NoQty_pdc_1(string n_pdc1)
+        public static List<View_Stk_Warning> SelectAll_NoQty_pdc_1(string pdc_1)
         {
             IDataProvider pv = CreateOracleProvider();
             // pdc_1 is matched exactly here, whereas SelectAll_SQL matches it with like.
             pv.Sql = "select pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no,purchase_qty,process_qty,order_qty,rsv_qty,stockup_qty,dlvd_qty,qty，safe_qty,v_qty  from View_Stk_Warning where pdc_1 = :pdc_1 and v_qty < = safe_qty order by pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no";
-            pv.AddParameters(":pdc_1",n_pdc1);
+            pv.AddParameters(":pdc_1",pdc_1);
             return DataEntryBase<View_Stk_Warning>.CreateInstances(pv.ExecuteDataTable());
         }
 
@@ -154,11 +154,11 @@ namespace Components.View
         public static List<View_Stk_Warning> SelectAll_SQL(String pdc_0, String pdc_1, String pdc_2, String pdc_3, String pdc_4, String fin_no)
         {
             IDataProvider pv = CreateOracleProvider();
-            // sun_sql must run on this same provider before the query executes, because it adds
-            // the parameters for the clauses it returns. With every filter empty it returns null,
-            // and null concatenates as nothing. That leaves only v_qty < safe_qty, a
+            // pdc_where_sql must run on this same provider before the query executes, because it
+            // adds the parameters for the clauses it returns. With every filter empty it returns
+            // null, and null concatenates as nothing. That leaves only v_qty < safe_qty, a
             // strictly-less-than test unlike the other two queries.
-            string sql = sun_sql(pv, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            string sql = pdc_where_sql(pv, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             // The fragment starts with "and" and ends with a space, so it slots between the fixed
             // condition and order by.
             pv.Sql = "select pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no,purchase_qty,process_qty,order_qty,rsv_qty,stockup_qty,dlvd_qty,qty，safe_qty,v_qty,R_Pdc_1000_KG  from View_Stk_Warning where v_qty <  safe_qty  " + sql + "order by pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no";
@@ -176,7 +176,7 @@ namespace Components.View
         /// <param name="pdc_4"></param>
         /// <param name="fin_no"></param>
         /// <returns></returns>
-        private static string sun_sql(IDataProvider pv, String pdc_0, String pdc_1, String pdc_2, String pdc_3, String pdc_4, String fin_no)
+        private static string pdc_where_sql(IDataProvider pv, String pdc_0, String pdc_1, String pdc_2, String pdc_3, String pdc_4, String fin_no)
         {
             // Only an empty string skips a filter; null passes the != "" test and adds its clause.
             // Example: pdc_0 "", pdc_1 "Y%" and the rest "" gives "and pdc_1 like :pdc_1 ". So
