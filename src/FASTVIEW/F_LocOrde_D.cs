@@ -123,19 +123,19 @@ namespace Components.FASTVIEW
             {
                 // Both values come from list-view cells. Text that decimal.Parse cannot read
                 // throws FormatException before anything is executed.
-                decimal rkg = decimal.Parse(list[i].SubItems[8].Text); //数量
+                decimal qty = decimal.Parse(list[i].SubItems[8].Text); //数量
                 decimal amount = decimal.Parse(list[i].SubItems[13].Text); //美金金额
 
                 // For example, an amount of 250.00 over a quantity of 100 gives 2.5. That value is
                 // written as a literal into the cost column. The divisor is cell 8, the same cell
                 // bound to order_qty. A quantity of 0 throws DivideByZeroException.
-                decimal x = amount / rkg;  //公斤单价计算
+                decimal kg_price = amount / qty;  //公斤单价计算
 
                 // Cell 15 is read through TO_DATE with 'YYYY-MM-DD'. Its text must therefore be a
                 // four-digit year, month and day separated by hyphens.
                 sql = sql + "insert into loc_orde_d(kind_no,order_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,r_pdc_1000_kg,order_qty,"+
                      "price,sale_cost,remarks,pdc_dlv_date,cost) values("+(i+1).ToString()+",:order_no,:pdc_0_" + i + ",:pdc_1_" + i + ",:pdc_2_" + i + ",:pdc_3_" + i + ",:pdc_4_" + i + ",:fin_no_" + i +
-                     ",:r_pdc_1000_kg_" + i + ",:order_qty_" + i + ",:price_" + i + ",:sale_cost_" + i + ",:remarks_" + i + ",TO_DATE(:pdc_dlv_date_" + i + ",'YYYY-MM-DD')," + x.ToString(CultureInfo.InvariantCulture)  + ");";
+                     ",:r_pdc_1000_kg_" + i + ",:order_qty_" + i + ",:price_" + i + ",:sale_cost_" + i + ",:remarks_" + i + ",TO_DATE(:pdc_dlv_date_" + i + ",'YYYY-MM-DD')," + kg_price.ToString(CultureInfo.InvariantCulture)  + ");";
 
             }
             sql = sql + " end;";

@@ -84,8 +84,7 @@ where dlv_date >= trunc(kimdate) - 10 order by dlv_date desc,dlv_no desc";
             for (int i = 0; i <= list_sqd.Count - 1; i++)
             {
                 //更新备货单明细表备货数量
-                object s_sqd = (object[])list_sqd[i];
-                string[] s_sqdd = (string[])s_sqd;
+                string[] s_sqdd = (string[])list_sqd[i];
 
                 // The CASE reads prepare_qty as it was before this update. Status becomes 'Y' only
                 // when this delivery brings it exactly to req_qty. With req 100 and 60 prepared, a

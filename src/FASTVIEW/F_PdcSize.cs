@@ -62,7 +62,7 @@ namespace Components.FASTVIEW
             }
             if (_pdcsize !=null)
             {
-                if (_pdcsize.Substring(0, 3).ToString() == "and") _pdcsize = "where " + _pdcsize.Remove(0, 3);
+                if (_pdcsize.Substring(0, 3) == "and") _pdcsize = "where " + _pdcsize.Remove(0, 3);
             }
             
             

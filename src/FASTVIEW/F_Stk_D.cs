@@ -159,7 +159,7 @@ namespace Components.FASTVIEW
             {
                 _str = _str + "and fin_no = :fin_no ";
             }
-            if (pdc_0 == "" && pdc_1 == "" & pdc_2 == "" && pdc_3 == "" && pdc_4 == "" && fin_no == "")
+            if (pdc_0 == "" && pdc_1 == "" && pdc_2 == "" && pdc_3 == "" && pdc_4 == "" && fin_no == "")
                 _str = null;
             else
             {
@@ -182,7 +182,7 @@ namespace Components.FASTVIEW
             return CreateInstances(provider.ExecuteDataTable());
         }
 
-        private static string sun_sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
+        private static string pdc_where_sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
             string _sql = null;
             if (pdc_0 != "")
@@ -214,7 +214,7 @@ namespace Components.FASTVIEW
 
         public static List<F_Stk_D> SelectByHoard(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no,DateTime d1)
         {
-            string tempsql = sun_sql(pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no);
+            string tempsql = pdc_where_sql(pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no);
             IDataProvider provider = CreateOracleProvider();
             provider.Sql = "select m.pdc_0,m.pdc_1,m.pdc_2,m.pdc_3,m.pdc_4,m.fin_no,m.qty,m.price*m.qty as sum_amount,d1.dlv_date,d2.in_date " 
                          + " from stk_m m,pdc_info i,"
