@@ -204,25 +204,25 @@ namespace Components.Dictionary
         {
             // Builds the where clause from whichever of the three keys are non-empty. An empty
             // string means "no filter on this column".
-            string aa = null;
+            string strwhere = null;
             if (pdc_2 != "")
-            { aa = aa + "where pdc_2 = :pdc_2 "; }
+            { strwhere = strwhere + "where pdc_2 = :pdc_2 "; }
             if (pdc_3 != "")
-            { aa = aa + "and pdc_3 = :pdc_3 "; }
+            { strwhere = strwhere + "and pdc_3 = :pdc_3 "; }
             if (pdc_4 != "")
-            { aa = aa + "and pdc_4 = :pdc_4 "; }
-            // aa stays null when all three keys are empty. The select below then has no where
-            // clause and returns every row of pdc_size.
-            if (aa != null)
+            { strwhere = strwhere + "and pdc_4 = :pdc_4 "; }
+            // strwhere stays null when all three keys are empty. The select below then has no
+            // where clause and returns every row of pdc_size.
+            if (strwhere != null)
             {
                 // If pdc_2 was empty, the clause starts with "and", so that word is replaced by
                 // "where". For pdc_2 = "", pdc_3 = "A", pdc_4 = "B" the text "and pdc_3 = :pdc_3
                 // and pdc_4 = :pdc_4 " becomes "where  pdc_3 = :pdc_3 and pdc_4 = :pdc_4 ".
-                if (aa.Substring(0, 3).ToString() == "and") aa = "where " + aa.Remove(0, 3);
+                if (strwhere.Substring(0, 3) == "and") strwhere = "where " + strwhere.Remove(0, 3);
             }
 
             IDataProvider oraHQ = CreateOracleHQ();
-            oraHQ.Sql = "select  pdc_2,pdc_3,pdc_4,pdc_size,pdc_size_e,edit_emp,edit_date from pdc_size " + aa;
+            oraHQ.Sql = "select  pdc_2,pdc_3,pdc_4,pdc_size,pdc_size_e,edit_emp,edit_date from pdc_size " + strwhere;
             // Only bind a parameter whose placeholder was added above. These three tests must stay
             // identical to the ones that built the clause.
             if (pdc_2 != "") oraHQ.AddParameters(":pdc_2", pdc_2);
@@ -1326,13 +1326,13 @@ namespace Components.Dictionary
         /// 包含参数的构造函数
         /// </summary>
         /// <param name="table"></param>
-        /// <param name="rowInex"></param>
-        public Team(DataTable table, int rowInex)
-            : base(table, rowInex)
+        /// <param name="rowIndex"></param>
+        public Team(DataTable table, int rowIndex)
+            : base(table, rowIndex)
         {
             // sectno must be selected and non-null, because the cast throws on DBNull. Each team
             // row triggers a section lookup, which in turn loads its department.
-            section = Dept_Section.SelectBySectno((string)table.Rows[rowInex]["sectno"]);
+            section = Dept_Section.SelectBySectno((string)table.Rows[rowIndex]["sectno"]);
         }
         #endregion
 

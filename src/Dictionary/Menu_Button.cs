@@ -15,10 +15,10 @@ namespace Components.Dictionary
         /// Each row runs one more query to load its Menu_Prog, so n buttons cost n+1 queries.
         /// Prog_Power must be non-null or the cast throws.
         /// </summary>
-        public Menu_Button(DataTable talbe, int rowIndex)
-            : base(talbe, rowIndex) 
+        public Menu_Button(DataTable table, int rowIndex)
+            : base(table, rowIndex) 
         {
-            menu_prog = Menu_Prog.SelectByProgPrower((String)talbe .Rows [rowIndex]["Prog_Power"]);
+            menu_prog = Menu_Prog.SelectByProgPrower((String)table.Rows[rowIndex]["Prog_Power"]);
         }
         public Menu_Prog menu_prog { get; set; }
         public String Button_Name { get; set; }

@@ -187,7 +187,7 @@ namespace Components.Dictionary
             // pdc_1 = :pdc_1 ".
             if (strwhere != null)
             {
-                if (strwhere.Substring(0, 3).ToString() == "and")
+                if (strwhere.Substring(0, 3) == "and")
                     strwhere = "where " + strwhere.Remove(0, 3);
             }
             IDataProvider idp = Pdc_Info.CreateOracleHQ();
@@ -268,7 +268,7 @@ namespace Components.Dictionary
         /// Builds a condition with no leading "where": 1 = 1, then one "and" fragment for each
         /// non-empty argument, so with every argument "" it matches every row.
         /// </summary>
-        private static string sun_sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
+        private static string pdc_where_sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
             string strwhere = " 1 = 1 ";
             if (pdc_0 != "")
@@ -304,11 +304,11 @@ namespace Components.Dictionary
         public static int Update_SafeQty(string pdc0, string pdc1, string pdc2, string pdc3, string pdc4, string finno, decimal safeqty)
         {
             IDataProvider idp = Pdc_Info.CreateOracleHQ();
-            // The sun_sql result is placed directly after "where".
-            idp.Sql = "update pdc_info set safe_qty = :safe_qty where " + sun_sql(pdc0, pdc1, pdc2, pdc3, pdc4, finno);
+            // The pdc_where_sql result is placed directly after "where".
+            idp.Sql = "update pdc_info set safe_qty = :safe_qty where " + pdc_where_sql(pdc0, pdc1, pdc2, pdc3, pdc4, finno);
             idp.AddParameters(":safe_qty", safeqty);
-            // These empty-string tests match the ones in sun_sql, so the set of parameters matches
-            // the placeholders it emitted.
+            // These empty-string tests match the ones in pdc_where_sql, so the set of parameters
+            // matches the placeholders it emitted.
             if (pdc0 != "") idp.AddParameters(":pdc_0", pdc0);
             if (pdc1 != "") idp.AddParameters(":pdc_1", pdc1);
             if (pdc2 != "") idp.AddParameters(":pdc_2", pdc2);

@@ -15,8 +15,8 @@ namespace Components.Dictionary
         {
         }
 
-        public Pdc_Process(System.Data.DataTable talbe, int rowIndex)
-            : base(talbe, rowIndex)
+        public Pdc_Process(System.Data.DataTable table, int rowIndex)
+            : base(table, rowIndex)
         {
             
         }

@@ -17,11 +17,11 @@ namespace Components.Dictionary
         /// <summary>
         /// jobno and empno must be present and non-null in the row, or the cast throws.
         /// </summary>
-        public User_Job(DataTable DataTable, int rowIndex)
-            : base(DataTable, rowIndex)
+        public User_Job(DataTable table, int rowIndex)
+            : base(table, rowIndex)
         {
-            this.job = Job.SelectByJobNo((String)DataTable.Rows[rowIndex]["jobno"]);
-            this.users = Users.SelectByEmpNo((String)DataTable.Rows[rowIndex]["empno"]);
+            this.job = Job.SelectByJobNo((String)table.Rows[rowIndex]["jobno"]);
+            this.users = Users.SelectByEmpNo((String)table.Rows[rowIndex]["empno"]);
         }
 
         public Job job { get; set; }        //工种

@@ -14,10 +14,10 @@ namespace Components.Dictionary
     {
         public User_Power() { }
 
-        public User_Power(DataTable DataTable, int rowIndex)
-            : base(DataTable, rowIndex)
+        public User_Power(DataTable table, int rowIndex)
+            : base(table, rowIndex)
         {
-            this.users = Users.SelectByEmpNo((String)DataTable.Rows[rowIndex]["empno"]);
+            this.users = Users.SelectByEmpNo((String)table.Rows[rowIndex]["empno"]);
         }
 
         public Users users { get; set; }
