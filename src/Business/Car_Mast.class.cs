@@ -14,8 +14,8 @@ namespace Components.Business
     {
         public Car_Mast() { }
 
-        public Car_Mast(DataTable talbe, int rowIndex)
-            : base(talbe, rowIndex)
+        public Car_Mast(DataTable table, int rowIndex)
+            : base(table, rowIndex)
         {
         }
 

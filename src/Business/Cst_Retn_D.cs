@@ -52,8 +52,7 @@ namespace Components.Business
             ora.AddParameters(":amount", crd.Amount);
             ora.AddParameters(":cost", crd.Cost);
             ora.AddParameters(":cost_amt", crd.Cost_Amt);
-            bool b = ora.ExecuteSQLString();
-            return b;
+            return ora.ExecuteSQLString();
         }
         public static List<Cst_Retn_D> SelectByRetnNo(string retn_no)
         {

@@ -51,8 +51,7 @@ namespace Components.Business
             ora.AddParameters(":remarks",crm.Remarks);
             ora.AddParameters(":req_no",crm.Req_No);
             ora.AddParameters(":retn_emp",crm.Retn_Emp);
-            bool b = ora.ExecuteSQLString();
-            return b;
+            return ora.ExecuteSQLString();
         }
         public static Cst_Retn_M SelectByRetnNo(string retn_no)
         {
@@ -79,8 +78,7 @@ namespace Components.Business
             ora.Sql = "update cst_retn_m set discard = :discard where retn_no = :retn_no";
             ora.AddParameters(":retn_no", cm.Retn_No);
             ora.AddParameters(":discard", cm.Discard);
-            bool b = ora.ExecuteSQLString();
-            return b;
+            return ora.ExecuteSQLString();
         }
 
 

@@ -54,51 +54,51 @@ namespace Components.Business
         {
             // Each non-empty argument adds one condition, and an empty string means no filter.
             // Null is not equal to "", so a null argument still adds its condition.
-            string temp = null;
+            string strwhere = null;
             if (pdc_0 != "")
             {
-                temp = "where pdc_0 = :pdc_0 ";
+                strwhere = "where pdc_0 = :pdc_0 ";
             }
             if (pdc_1 != "")
             {
-                temp += "and pdc_1 = :pdc_1 ";
+                strwhere += "and pdc_1 = :pdc_1 ";
             }
             if (pdc_2 != "")
             {
-                temp += "and pdc_2 = :pdc_2 ";
+                strwhere += "and pdc_2 = :pdc_2 ";
             }
             if (pdc_3 != "")
             {
-                temp += "and pdc_3 = :pdc_3 ";
+                strwhere += "and pdc_3 = :pdc_3 ";
             }
             if (pdc_4 != "")
             {
-                temp += "and pdc_4 = :pdc_4 ";
+                strwhere += "and pdc_4 = :pdc_4 ";
             }
             if (fin_no != "")
             {
-                temp += "and fin_no = :fin_no ";
+                strwhere += "and fin_no = :fin_no ";
             }
             // mm is used only together with yyyy; an mm given with an empty yyyy is ignored.
             if (yyyy != "")
             {
-                temp += "and yyyy = :yyyy and mm = :mm ";
+                strwhere += "and yyyy = :yyyy and mm = :mm ";
             }
             // When pdc_0 is empty, the first condition starts with "and", which is swapped for
             // "where". For example, giving only pdc_1 = "A" yields "where  pdc_1 = :pdc_1 ". When
-            // every argument is empty, temp stays null and the whole table is returned.
-            if (temp != null)
+            // every argument is empty, strwhere stays null and the whole table is returned.
+            if (strwhere != null)
             {
-                if (temp.Substring(0, 3).ToString() == "and")
-                    temp = "where " + temp.Remove(0, 3);
+                if (strwhere.Substring(0, 3) == "and")
+                    strwhere = "where " + strwhere.Remove(0, 3);
             }
 
             IDataProvider iCmd = CreateOracleProvider();
             iCmd.Sql = "select pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,qty,price,amount,yyyy,mm from eom_stk " +
-                temp + "  order by pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no";
+                strwhere + "  order by pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no";
 
-            // These checks must mirror the ones that built temp, so that every bound name has its
-            // placeholder.
+            // These checks must mirror the ones that built strwhere, so that every bound name has
+            // its placeholder.
             if (pdc_0 != "")
                 iCmd.AddParameters(":pdc_0", pdc_0);
             if (pdc_1 != "")

@@ -138,7 +138,7 @@ namespace Components.Business
 
         }
 
-        public static List<Out_Pro_D> SelectByDlvNo(string dlvd_no)
+        public static List<Out_Pro_D> SelectByDlvNo(string dlv_no)
         {
             IDataProvider ora = CreateOracleProvider();
             ora.Sql = "select "
@@ -151,7 +151,7 @@ namespace Components.Business
                  + "over_mark,"
                  + "recv_qty "
                  + "from out_pro_d where dlv_no = :dlv_no";
-            ora.AddParameters(":dlv_no", dlvd_no);
+            ora.AddParameters(":dlv_no", dlv_no);
             return DataEntityBase<Out_Pro_D>.CreateInstances(ora.ExecuteDataTable());
         }
 
@@ -159,7 +159,7 @@ namespace Components.Business
         /// Matches on the full line key. The spec values are read from the parts of sd, so
         /// wir_kind, pdc_kind, pdc_size and fin_mast must all be set.
         /// </summary>
-        public static Out_Pro_D SelectByDlvNo_PdcInfo(string dlvd_no,Pdc_Info sd)
+        public static Out_Pro_D SelectByDlvNo_PdcInfo(string dlv_no,Pdc_Info sd)
         {
             IDataProvider ora = CreateOracleProvider();
             ora.Sql = "select "
@@ -179,7 +179,7 @@ namespace Components.Business
                  + "pdc_3 = :pdc_3 and  "
                  + "pdc_4 = :pdc_4 and  "
                  + "fin_no  = :fin_no"; 
-            ora.AddParameters(":dlv_no", dlvd_no);
+            ora.AddParameters(":dlv_no", dlv_no);
             ora.AddParameters(":pdc_0", sd.wir_kind.Kind_No);
             ora.AddParameters(":pdc_1", sd.pdc_kind.Pdc_1);
             ora.AddParameters(":pdc_2", sd.pdc_size.Pdc_2);

@@ -8,7 +8,7 @@ using DataProvider.Entity;
 using System.Collections.Generic;
 
 namespace Components.Business {
-    public partial class Out_Stk_M : DataEntryBase<Out_Stk_M> {
+    public class Out_Stk_M : DataEntryBase<Out_Stk_M> {
         public Out_Stk_M() {
         }
 

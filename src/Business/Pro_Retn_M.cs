@@ -18,10 +18,10 @@ namespace Components.Business
         /// Two extra queries per row: the vendor by Ven_No and the delivery by Dlv_No. Both columns
         /// must be present in the table.
         /// </summary>
-        public Pro_Retn_M(DataTable talbe, int rowIndex):base(talbe,rowIndex)
+        public Pro_Retn_M(DataTable table, int rowIndex):base(table,rowIndex)
         {
-            ven_mast = Ven_Mast.SelectByVenNo((string)talbe.Rows[rowIndex]["Ven_No"]);
-            out_pro_m = Out_Pro_M.SelectByDlvNo((string)talbe.Rows[rowIndex]["Dlv_No"]);
+            ven_mast = Ven_Mast.SelectByVenNo((string)table.Rows[rowIndex]["Ven_No"]);
+            out_pro_m = Out_Pro_M.SelectByDlvNo((string)table.Rows[rowIndex]["Dlv_No"]);
         }
 
         public string Retn_No { get; set; }

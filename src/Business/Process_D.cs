@@ -287,7 +287,7 @@ namespace Components.Business
         /// </summary>
         public static List<Process_D> SelectByUnFinsh(string pdc_0,string pdc_1,string pdc_2,string pdc_3,string pdc_4,string fin_no)
        {
-           string sql = sun_sql(pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no);
+           string sql = pdc_where_sql(pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no);
 
            IDataProvider ora = CreateOracleProvider();
            ora.Sql = "select p.pro_no,p.pdc_0,p.pdc_1,p.pdc_2,p.old_pdc_3,p.pdc_4,p.old_fin_no,p.new_fin_no,p.new_pdc_3 "+
@@ -295,8 +295,8 @@ namespace Components.Business
                      "m.dlv_no=d.dlv_no and "+
                      "p.pdc_0=d.pdc_0 and p.pdc_1=d.pdc_1 and p.pdc_2=d.pdc_2 and p.old_pdc_3=d.pdc_3 and"+
                      " p.pdc_4=d.pdc_4 and p.old_fin_no=d.fin_no and p.pro_no=m.pro_no "+ sql;
-           // Each value is bound only when sun_sql has put its placeholder in the text, so these
-           // checks must stay in step with the ones in sun_sql.
+           // Each value is bound only when pdc_where_sql has put its placeholder in the text, so
+           // these checks must stay in step with the ones in pdc_where_sql.
            if (pdc_0 != "") ora.AddParameters(":pdc_0", pdc_0);
            if (pdc_1 != "") ora.AddParameters(":pdc_1", pdc_1);
            if (pdc_2 != "") ora.AddParameters(":pdc_2", pdc_2);
@@ -349,7 +349,7 @@ namespace Components.Business
         /// filter on that field. pdc_3 and fin_no filter on the old spec, which is what the
         /// delivery lines carry.
         /// </summary>
-        private static string sun_sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
+        private static string pdc_where_sql(string pdc_0, string pdc_1, string pdc_2, string pdc_3, string pdc_4, string fin_no)
         {
             // With no filters this stays null, and appending null to the select leaves the select
             // unchanged.

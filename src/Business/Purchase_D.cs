@@ -9,7 +9,7 @@ using System;
 using System.Collections.Generic;
 
 namespace Components.Business {
-    public partial class Purchase_D : PdcInfo_Base<Purchase_D> {
+    public class Purchase_D : PdcInfo_Base<Purchase_D> {
         public Purchase_D() {
         }
 

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using DataProvider;
 
 namespace Components.Business {
-    public partial class Purchase_M : EditUser_Base<Purchase_M> {
+    public class Purchase_M : EditUser_Base<Purchase_M> {
         public Purchase_M() {
         }
 

@@ -30,13 +30,13 @@ namespace Components.Business
         {
             // Holds only the filters for non-empty arguments. It must stay paired with
             // sun_parameters so that every placeholder gets a value.
-            string tmp1 = sun_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            string pdc_where = pdc_where_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             IDataProvider ora = CreateOracleProvider();
             // yy, mm and dd are joined with no separator, so each must be zero-padded to 4, 2 and
             // 2 digits. Both ends of the range are inclusive.
             ora.Sql = "select pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,yy,mm,dd,sheet_no,code,qty,amount,cost from stk_io "
                 + "where to_date(yy||mm||dd,'yyyy-mm-dd') between :d1 and :d2 and instr(:code,substr(code,1,1),1)>0 "
-                + tmp1
+                + pdc_where
                 + "order by code,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no";
             ora.AddParameters(":code", code);
             ora.AddParameters(":d1", d1);            
@@ -44,7 +44,7 @@ namespace Components.Business
             sun_parameters(ora, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             return CreateInstances(ora.ExecuteDataTable());
         }
-        private static string sun_sql(
+        private static string pdc_where_sql(
             string pdc_0,
             string pdc_1,
             string pdc_2,
@@ -55,40 +55,40 @@ namespace Components.Business
             // Stays null when every argument is empty, which adds nothing to the SQL and leaves
             // all products in range. Each fragment ends with a space so the next "and" or the
             // "order by" stays separate.
-            string tmp1 = null;
+            string pdc_where = null;
             if (pdc_0 != "")
             {
-                tmp1 = " and pdc_0 = :pdc_0 ";
+                pdc_where = " and pdc_0 = :pdc_0 ";
             }
 
             if (pdc_1 != "")
             {
-                tmp1 = tmp1 + "and pdc_1 = :pdc_1 ";
+                pdc_where = pdc_where + "and pdc_1 = :pdc_1 ";
             }
             if (pdc_2 != "")
             {
-                tmp1 = tmp1 + "and pdc_2 = :pdc_2 ";
+                pdc_where = pdc_where + "and pdc_2 = :pdc_2 ";
             }
 
             if (pdc_3 != "")
             {
-                tmp1 = tmp1 + "and pdc_3 = :pdc_3 ";
+                pdc_where = pdc_where + "and pdc_3 = :pdc_3 ";
             }
 
             if (pdc_4 != "")
             {
-                tmp1 = tmp1 + "and pdc_4 = :pdc_4 ";
+                pdc_where = pdc_where + "and pdc_4 = :pdc_4 ";
             }
 
             if (fin_no != "")
             {
-                tmp1 = tmp1 + "and fin_no = :fin_no ";
+                pdc_where = pdc_where + "and fin_no = :fin_no ";
             }            
-            return tmp1;
+            return pdc_where;
         }
         /// <summary>
-        /// Must test exactly the same conditions as sun_sql. A null argument is not equal to "", so
-        /// it adds both the filter and a null parameter.
+        /// Must test exactly the same conditions as pdc_where_sql. A null argument is not equal to
+        /// "", so it adds both the filter and a null parameter.
         /// </summary>
         private static void sun_parameters(
             IDataProvider ora,

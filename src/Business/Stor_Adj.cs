@@ -106,7 +106,7 @@ namespace Components.Business
             // parameters. Every placeholder in the SQL then has exactly one bound value. A null
             // argument is not treated as empty: it adds its condition and binds null, and that
             // condition matches no row.
-            String sql = sun_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            String sql = pdc_where_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             IDataProvider ora = CreateOracleProvider();
             // BETWEEN includes both ends but compares the full edit_date with its time. A d2 at
             // midnight therefore leaves out later entries on that day. When no filter is given,
@@ -122,7 +122,7 @@ namespace Components.Business
             return DataEntityBase<Stor_Adj>.CreateInstances(ora.ExecuteDataTable());
         }
 
-        private static string sun_sql(String pdc_0,String pdc_1,String pdc_2,String pdc_3,String pdc_4,String fin_no)
+        private static string pdc_where_sql(String pdc_0,String pdc_1,String pdc_2,String pdc_3,String pdc_4,String fin_no)
         {
             // The fragment starts as null, which concatenation treats as empty. Every fragment
             // ends in a space, so the next "and" or the caller's "order by" stays separated. For

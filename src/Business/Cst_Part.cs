@@ -92,8 +92,7 @@ namespace Components.Business
                 ora.AddParameters(":part_no_" + i, list[i].SubItems[1].Text);
                 ora.AddParameters(":part_name_" + i, list[i].SubItems[8].Text);
             }
-            bool b = ora.ExecuteSQLString();
-            return b;
+            return ora.ExecuteSQLString();
         }
         public static bool Delete(Cst_Part cp)
         {

@@ -267,13 +267,13 @@ namespace Components.Business
         }
         #endregion
         #region For RFC_508 2014.10.04
-        public static List<Ven_Mast> SelectByLikeVenNo_All(string vent_name)
+        public static List<Ven_Mast> SelectByLikeVenNo_All(string ven_name)
         {
             IDataProvider ora = CreateOracleProvider();
             // The caller supplies the wildcards, as in SelectByLikeVenNo. Every match is returned,
             // ordered by ven_no.
             ora.Sql = "select ven_no,rpad(ven_no,8,' ') || ven_abbr as ven_abbr  from ven_mast where ven_abbr like  :ven_no order by ven_no";
-            ora.AddParameters(":ven_no", vent_name);
+            ora.AddParameters(":ven_no", ven_name);
             return DataEntityBase<Ven_Mast>.CreateInstances(ora.ExecuteDataTable());
         }
         #endregion
