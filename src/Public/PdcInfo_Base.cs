@@ -14,7 +14,7 @@ namespace Components.Public
     /// 테이블의 필드에 pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no가 무조건 있어야 함
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public abstract partial class PdcInfo_Base<T> : DataEntryBase<T> where T : PdcInfo_Base<T>
+    public abstract class PdcInfo_Base<T> : DataEntryBase<T> where T : PdcInfo_Base<T>
     {
         public PdcInfo_Base()
         {
