@@ -52,14 +52,10 @@ namespace Components.Business
             ora.AddParameters(":edit_emp",cp.Edit_Emp);
             ora.AddParameters(":part_name",cp.Part_Name);
             ora.AddParameters(":part_no", cp.Part_No);
-            int n = ora.ExecuteNonQuery();
             // True only when exactly one row was inserted.
-            if (n == 1)
-                return true;
-            else
-                return false;
+            return ora.ExecuteNonQuery() == 1;
         }
-        public static bool Insert_Rool(IDataProvider ora, string Cst_No, List<ListViewItem> list, string user_no)
+        public static bool Insert_Rool(IDataProvider ora, string cst_no, List<ListViewItem> list, string user_no)
         {
             // Builds a single anonymous PL/SQL block so all items are sent in one call on the
             // caller's provider. With an empty list the block has nothing between begin and end,
@@ -75,7 +71,7 @@ namespace Components.Business
             }
             sql += " end;";
             ora.Sql = sql;
-            ora.AddParameters(":cst_no", Cst_No);
+            ora.AddParameters(":cst_no", cst_no);
             ora.AddParameters(":user_no", user_no);
             // Two items bind 2 shared plus 16 per-item values, 18 in all. Each item needs at least
             // nine subitems or the indexing throws.
@@ -107,11 +103,7 @@ namespace Components.Business
             ora.AddParameters(":pdc_3", cp.Pdc_3);
             ora.AddParameters(":pdc_4", cp.Pdc_4);
             ora.AddParameters(":fin_no", cp.Fin_No);
-            int n = ora.ExecuteNonQuery();
-            if (n >= 1)
-                return true;
-            else
-                return false;
+            return ora.ExecuteNonQuery() >= 1;
         }
         public static bool Delete_No_PdcInfo(string cstno,string pdc0, string pdc1,string pdc2,string pdc3,string pdc4,string finno)
         {
@@ -124,11 +116,7 @@ namespace Components.Business
             ora.AddParameters(":pdc_3",pdc3);
             ora.AddParameters(":pdc_4",pdc4);
             ora.AddParameters(":fin_no", finno);
-            int n = ora.ExecuteNonQuery();
-            if (n >= 1)
-                return true;
-            else
-                return false;
+            return ora.ExecuteNonQuery() >= 1;
         }
         public static bool Delete(string cstno)
         {
@@ -137,24 +125,16 @@ namespace Components.Business
             // though nothing failed.
             ora.Sql = "delete  cst_part where cst_no = :cst_no ";
             ora.AddParameters(":cst_no", cstno);
-            int n = ora.ExecuteNonQuery();
-            if (n >= 1)
-                return true;
-            else
-                return false;
+            return ora.ExecuteNonQuery() >= 1;
         }
-        public static bool Delete_CstPart_PartNo(Cst_Part Cpt)
+        public static bool Delete_CstPart_PartNo(Cst_Part cp)
         {
             IDataProvider ora = CreateOracleProvider();
             // Removes every row with this part number for the customer, whatever its product key.
             ora.Sql = "delete  cst_part where cst_no = :cst_no and part_no = :part_no";
-            ora.AddParameters(":cst_no",Cpt.cst_mast.Cst_No);
-            ora.AddParameters(":part_no",Cpt.Part_No );
-            int n = ora.ExecuteNonQuery();
-            if (n >= 1)
-                return true;
-            else
-                return false;
+            ora.AddParameters(":cst_no",cp.cst_mast.Cst_No);
+            ora.AddParameters(":part_no",cp.Part_No );
+            return ora.ExecuteNonQuery() >= 1;
         }
         public static List<Cst_Part> SelectByCstNo(string cst_no)
         {
@@ -192,7 +172,7 @@ namespace Components.Business
             ora.AddParameters(":fin_no", pi.Fin_No);
             return DataEntityBase<Cst_Part>.CreateInstance(ora.ExecuteDataTable());
         }
-        public static Cst_Part SelectByCstNo_PdcInfo_PdrNo(string cst_no,string Pdr_no,Pdc_Info_Detail pi)
+        public static Cst_Part SelectByCstNo_PdcInfo_PdrNo(string cst_no,string part_no,Pdc_Info_Detail pi)
         {
             IDataProvider ora = CreateOracleProvider();
             ora.Sql = @"select cst_no,pdc_0,pdc_1,pdc_2,pdc_3,pdc_4,fin_no,part_no,part_name,edit_date,edit_emp
@@ -205,7 +185,7 @@ namespace Components.Business
             ora.AddParameters(":pdc_3", pi.Pdc_3);
             ora.AddParameters(":pdc_4", pi.Pdc_4);
             ora.AddParameters(":fin_no", pi.Fin_No);
-            ora.AddParameters(":part_no", Pdr_no);
+            ora.AddParameters(":part_no", part_no);
             return DataEntityBase<Cst_Part>.CreateInstance(ora.ExecuteDataTable());
         }
 

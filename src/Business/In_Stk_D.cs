@@ -30,7 +30,7 @@ namespace Components.Business
         public In_Stk_D(DataTable table, Int32 rowIndex)
             : base(table, rowIndex)
         {
-            this.in_stk_m = In_Stk_M.SelectByInNo((String)(table.Rows[rowIndex]["In_No"]));
+            this.in_stk_m = In_Stk_M.SelectByInNo((String)table.Rows[rowIndex]["In_No"]);
         }
 
         #endregion // Constructors

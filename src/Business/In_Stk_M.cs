@@ -28,7 +28,7 @@ namespace Components.Business
         public In_Stk_M(DataTable table, Int32 rowIndex)
             : base(table, rowIndex)
         {
-            this.ven_mast = Ven_Mast.SelectByVenNo((String)(table.Rows[rowIndex]["Ven_No"]));
+            this.ven_mast = Ven_Mast.SelectByVenNo((String)table.Rows[rowIndex]["Ven_No"]);
         }
 
         #endregion // Constructors

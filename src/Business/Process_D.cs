@@ -250,9 +250,9 @@ namespace Components.Business
         }
 
         /// <summary>
-        /// Filters the lines of one order by dlvd_remark, which is bound through :status.
+        /// Filters the lines of one order by dlvd_mark, which is bound through :status.
         /// </summary>
-        public static List<Process_D> SelectByProStatus(string pro_no,string dlvd_remark)
+        public static List<Process_D> SelectByProStatus(string pro_no,string dlvd_mark)
         {
             IDataProvider ora = CreateOracleProvider();
             ora.Sql = "select "
@@ -276,7 +276,7 @@ namespace Components.Business
                     +" from process_d where pro_no = :pro_no and "
                     + "dlvd_mark = :status";
             ora.AddParameters(":pro_no", pro_no);
-            ora.AddParameters(":status", dlvd_remark);
+            ora.AddParameters(":status", dlvd_mark);
             return DataEntityBase<Process_D>.CreateInstances(ora.ExecuteDataTable());
         }
 

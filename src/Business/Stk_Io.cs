@@ -29,7 +29,7 @@ namespace Components.Business
             , string pdc_2, string pdc_3, string pdc_4, string fin_no, DateTime d1, DateTime d2)
         {
             // Holds only the filters for non-empty arguments. It must stay paired with
-            // sun_parameters so that every placeholder gets a value.
+            // pdc_where_parameters so that every placeholder gets a value.
             string pdc_where = pdc_where_sql(pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             IDataProvider ora = CreateOracleProvider();
             // yy, mm and dd are joined with no separator, so each must be zero-padded to 4, 2 and
@@ -41,7 +41,7 @@ namespace Components.Business
             ora.AddParameters(":code", code);
             ora.AddParameters(":d1", d1);            
             ora.AddParameters(":d2", d2);            
-            sun_parameters(ora, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
+            pdc_where_parameters(ora, pdc_0, pdc_1, pdc_2, pdc_3, pdc_4, fin_no);
             return CreateInstances(ora.ExecuteDataTable());
         }
         private static string pdc_where_sql(
@@ -90,7 +90,7 @@ namespace Components.Business
         /// Must test exactly the same conditions as pdc_where_sql. A null argument is not equal to
         /// "", so it adds both the filter and a null parameter.
         /// </summary>
-        private static void sun_parameters(
+        private static void pdc_where_parameters(
             IDataProvider ora,
             string pdc_0,
             string pdc_1,

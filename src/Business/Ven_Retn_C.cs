@@ -37,7 +37,7 @@ namespace Components.Business
             ora.Sql = "insert into ven_retn_c(retn_no,process,retn_date) values(:retn_no,:process,kimdate)";
             ora.AddParameters(":retn_no",vc.ven_retn_m.Retn_No);
             ora.AddParameters(":process",vc.Process);
-            return (ora.ExecuteSQLString());
+            return ora.ExecuteSQLString();
         }
         #endregion
     }

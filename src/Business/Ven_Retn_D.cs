@@ -58,7 +58,7 @@ namespace Components.Business
             ora.AddParameters(":qty",isd.Qty);
             ora.AddParameters(":price",isd.Price);
             ora.AddParameters(":amount",isd.Amount);
-            return (ora.ExecuteSQLString());
+            return ora.ExecuteSQLString();
         }
 
         #endregion

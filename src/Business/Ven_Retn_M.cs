@@ -48,7 +48,7 @@ namespace Components.Business
             ora.AddParameters(":voucher_no",vrm.Voucher_No);
             ora.AddParameters(":remark",vrm.Remark);
             ora.AddParameters(":invoice_no",vrm.Invoice_No);
-            return (ora.ExecuteSQLString());
+            return ora.ExecuteSQLString();
         }
         public static bool Update_Rool(IDataProvider ora, Ven_Retn_M vrm)
         {
@@ -57,7 +57,7 @@ namespace Components.Business
             ora.Sql = "update ven_retn_m set voucher_no = :voucher_no where retn_no = :retn_no";
             ora.AddParameters(":voucher_no", vrm.Voucher_No);
             ora.AddParameters(":retn_no", vrm.Retn_No);
-            return (ora.ExecuteSQLString());
+            return ora.ExecuteSQLString();
         }
         #endregion
         #region 查询 Select

@@ -47,7 +47,7 @@ namespace Components.Business
             ora.AddParameters(":invoice_date", vi.Invoice_Date);
             ora.AddParameters(":amount", vi.Amount);
             ora.AddParameters(":ven_no", vi.ven_mast.Ven_No);
-            return (ora.ExecuteSQLString());
+            return ora.ExecuteSQLString();
         }
         /// <summary>
         /// Writes no invoice number or date. Update_Rool can fill them in later, but only if
@@ -61,7 +61,7 @@ namespace Components.Business
             ora.AddParameters(":amount", vi.Amount);
             ora.AddParameters(":ven_no", vi.ven_mast.Ven_No);
             ora.AddParameters(":voucher_no", vi.Voucher_No);
-            return (ora.ExecuteSQLString());
+            return ora.ExecuteSQLString();
         }
           public static bool Update_Rool(IDataProvider ora, Vend_Invoice vi)
         {
@@ -74,7 +74,7 @@ namespace Components.Business
             ora.AddParameters(":invoice_no", vi.Invoice_No);
             ora.AddParameters(":invoice_date", vi.Invoice_Date);
             ora.AddParameters(":amount", vi.Amount);
-            return (ora.ExecuteSQLString());
+            return ora.ExecuteSQLString();
           }
         #endregion
         /// <summary>
@@ -94,7 +94,7 @@ namespace Components.Business
             ora.Sql = "delete vend_invoice where sheet_no = :sheet_no and voucher_no = :voucher_no";
             ora.AddParameters(":sheet_no", sheet_no);
             ora.AddParameters(":voucher_no", voucher_no);
-            return (ora.ExecuteSQLString());
+            return ora.ExecuteSQLString();
         }
         #endregion
         #region 查询Select
